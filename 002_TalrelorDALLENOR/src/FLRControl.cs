@@ -56,6 +56,7 @@ namespace Talrelor.DALLENOR
             {
                 XmlDocument document = new XmlDocument ();
                 document.LoadXml (s);
+                LampOn = document.SelectSingleNode ("/*/lsc_Lamp[. = 'On']") != null;
                 xn = document;
             }
         }
@@ -64,7 +65,7 @@ namespace Talrelor.DALLENOR
 
         #region Properties
         /// <summary>
-        /// This only holds a local flag. Setting it sends nothing to the instrument.
+        /// Follows the lamp in each status update. Setting it sends nothing to the instrument.
         /// </summary>
         public bool LampOn {
             get {
