@@ -38,10 +38,10 @@ namespace Talrelor.DALLENOR.InstrumentServer
             return channel;
         }
 
-        /// <summary>Serves the ICSWebServices folder beside this program on 127.0.0.1:port until the listener stops.</summary>
+        /// <summary>Serves the ICSWebServices folder of the application's directory on 127.0.0.1:port until the listener stops.</summary>
         public static HttpListener Serve(int port)
         {
-            string appDir = Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "ICSWebServices");
+            string appDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ICSWebServices");
             WebHost host = (WebHost)ApplicationHost.CreateApplicationHost(typeof(WebHost), VirtualDir.TrimEnd('/'), appDir);
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + VirtualDir);
