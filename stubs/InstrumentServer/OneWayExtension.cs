@@ -40,7 +40,7 @@ namespace Talrelor.DALLENOR.InstrumentServer
             }
             ThreadPool.QueueUserWorkItem(state =>
             {
-                // As in .NET, a OneWay method's failure reaches no client.
+                // A new service object per call, as ASP.NET makes; as in .NET, a failure reaches no client.
                 try { method.Invoke(Activator.CreateInstance(method.DeclaringType), values); }
                 catch (Exception e) { Console.Error.WriteLine(e); }
             });
