@@ -5,13 +5,73 @@ using System.Windows.Forms;
 using Talrelor.DALLENOR;
 using Talrelor.DALLENOR.CompactShell;
 using Talrelor.DALLENOR.CompactUtilities;
+using Talrelor.DALLENOR.Simulation;
 using Xunit;
 
 namespace FLR.Tests
 {
     /// <summary>002's page and menu as the compact shell joins them (FLRInterface's proxy is static: one class, run in turn).</summary>
+    [Collection("InstrumentServer")]
     public class CompactPageTests
     {
+        readonly string address;
+        readonly SimulatedFLR detector = SimulatedFLR.Instance;
+
+        public CompactPageTests(InstrumentServerFixture server)
+        {
+            address = new Uri(server.Url).Authority;
+            detector.Reset();
+        }
+
+        [Fact]
+        public void PageShowsTheDetectorsStatusAndFollowsIt()
+        {
+            FLRInterface flr = new FLRInterface(address);
+            using (Show(flr))
+            {
+                Until(() => Page(flr, "crl_State").Text == "Idle");
+                Assert.Equal(new[] { "1", "280", "350", "Single Wavelength" },
+                    new[] { "crl_GainStatus", "crl_ExcitationStatus", "crl_EmissionStatus", "crl_ModeStatus" }.Select(n => Page(flr, n).Text));
+                detector.Gain = 4;
+                Until(() => Page(flr, "crl_GainStatus").Text == "4");
+            }
+        }
+
+        [Fact]
+        public void PageDefaultsAreApplied()
+        {
+            FLRInterface flr = new FLRInterface(address);
+            using (Show(flr))
+                Until(() => Page(flr, "cl_Gain").Text == "Gain" && Page(flr, "cl_EmissionUnits").Text == "nm");
+        }
+
+        [Fact]
+        public void LampMenuSwitchesTheLampBothWays()
+        {
+            FLRInterface flr = new FLRInterface(address);
+            using (ShellForm shell = Show(flr))
+            {
+                Until(() => ((UpdatingPageControl)flr.PageControlInstance).Online);
+                Assert.Equal("Lamp On", Choose(shell, 1));
+                Until(() => detector.LampOn && ((ILamp)flr.PageControlInstance).LampOn);
+                Assert.Equal("Lamp Off", Choose(shell, 1));
+                Until(() => !detector.LampOn);
+            }
+        }
+
+        [Fact]
+        public void ResetInstrumentResetsTheDetector()
+        {
+            detector.SetLamp(true);
+            detector.Gain = 5;
+            FLRInterface flr = new FLRInterface(address);
+            using (ShellForm shell = Show(flr))
+            {
+                Until(() => Page(flr, "crl_GainStatus").Text == "5");
+                Assert.Equal("Reset Instrument", Choose(shell, 2));
+                Until(() => Page(flr, "crl_GainStatus").Text == "1" && !detector.LampOn);
+            }
+        }
         [Fact]
         public void WithoutServiceThePageReportsNoData()
         {
@@ -36,6 +96,17 @@ namespace FLR.Tests
         static Control Page(FLRInterface flr, string name)
         {
             return flr.PageControlInstance.Controls[name];
+        }
+
+        /// <summary>Opens the instrument's menu as a user does and chooses item <paramref name="index"/>; returns its text.</summary>
+        static string Choose(ShellForm shell, int index)
+        {
+            shell.InstrumentMenu.ShowDropDown();
+            ToolStripItem item = shell.InstrumentMenu.DropDownItems[index];
+            string text = item.Text;
+            item.PerformClick();
+            shell.InstrumentMenu.HideDropDown();
+            return text;
         }
 
         /// <summary>Opens the instrument's menu as a user does and returns its items.</summary>
