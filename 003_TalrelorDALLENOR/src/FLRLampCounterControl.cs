@@ -3,9 +3,7 @@ using System.Globalization;
 
 using Talrelor.DALLENOR;
 using Talrelor.DALLENOR.Remote;
-using Talrelor.DALLENOR.CounterControl;
 using Talrelor.DALLENOR.CommonForms;
-using Talrelor.DALLENOR.LogWriter;
 
 namespace Talrelor.DALLENOR
 {

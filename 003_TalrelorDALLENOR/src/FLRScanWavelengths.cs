@@ -154,9 +154,9 @@ namespace Talrelor.DALLENOR
         {
             // Saves the current help ID so Deactivate can restore it when focus leaves this
             // dialog.
-            this.F1HelpFilter.GetHelpID(ref this.filename, ref this.keyword);
+            F1HelpFilter.GetHelpID(ref this.filename, ref this.keyword);
 
-            this.F1HelpFilter.SetHelpID(this, "acqflr.chm::", "Preparing_the_FLR_Detector/scan_FLR_wavelengths.htm");
+            F1HelpFilter.SetHelpID(this, "acqflr.chm::", "Preparing_the_FLR_Detector/scan_FLR_wavelengths.htm");
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace Talrelor.DALLENOR
         /// </param>
         private void FLRScanWavelengths_Deactivate(object sender, EventArgs e)
         {
-            this.F1HelpFilter.SetPreviousHelpID(this.filename, this.keyword);
+            F1HelpFilter.SetPreviousHelpID(this.filename, this.keyword);
         }
 
         private void InitializeComponent() 

@@ -1,0 +1,50 @@
+// Stand-in for the maker's message box (Talrelor.DALLENOR.DallenorMessageBox): asks through the
+// WinForms MessageBox with the icon of its message type; the help topic is made current meanwhile.
+using System.Windows.Forms;
+
+namespace Talrelor.DALLENOR
+{
+    public class DallenorMessageBox
+    {
+        public enum MessageType
+        {
+            Question,
+            Information,
+            Modal,
+            WARNING,
+            ERROR
+        }
+
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageType type, string helpFile, string helpTopic)
+        {
+            string oldFile = null, oldTopic = null;
+            F1HelpFilter.GetHelpID(ref oldFile, ref oldTopic);
+            F1HelpFilter.SetHelpID(null, helpFile, helpTopic);
+            try
+            {
+                return MessageBox.Show(text, caption, buttons, Icon(type));
+            }
+            finally
+            {
+                F1HelpFilter.SetPreviousHelpID(oldFile, oldTopic);
+            }
+        }
+
+        /// <summary>Shows message number <paramref name="number"/> of the caller.</summary>
+        public static DialogResult Show(int number, string text, string caption, MessageBoxButtons buttons, MessageType type)
+        {
+            return MessageBox.Show(text, caption, buttons, Icon(type));
+        }
+
+        static MessageBoxIcon Icon(MessageType type)
+        {
+            switch (type)
+            {
+                case MessageType.Question: return MessageBoxIcon.Question;
+                case MessageType.WARNING: return MessageBoxIcon.Warning;
+                case MessageType.ERROR: return MessageBoxIcon.Error;
+                default: return MessageBoxIcon.Information;
+            }
+        }
+    }
+}

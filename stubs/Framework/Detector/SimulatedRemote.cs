@@ -1,0 +1,380 @@
+// Stand-in for the instrument server's remote system as the console reaches it (IRemote) and for
+// the FLR detector's remote interface (IRemoteFLR), both over the one simulated detector
+// (SimulatedFLR.Instance) that the instrument server's FLRCom drives too.
+// Connection.CreateRemoteSystem returns SimulatedRemote.Connect(consoleArgs); Globals.Remote keeps it.
+// Status, lamp, gain, wavelengths, data mode, auto-zero and reset follow the detector. The lamp
+// hours, LED and alarm model and the timed diagnostic runs come with the console and diagnostics
+// issues: until then no run starts (the Perform/Start members return false) and no results exist.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Xml;
+using Talrelor.DALLENOR.Remote;
+
+namespace Talrelor.DALLENOR.Simulation
+{
+    public class SimulatedRemote : IRemote, IRemoteSystem
+    {
+        static SimulatedRemote instance;
+        readonly SimulatedRemoteFLR flr;
+
+        SimulatedRemote(SimulatedFLR detector)
+        {
+            flr = new SimulatedRemoteFLR(detector);
+        }
+
+        /// <summary>The simulated system. There is one, so the console's arguments choose nothing here.</summary>
+        public static SimulatedRemote Connect(string consoleArgs)
+        {
+            lock (typeof(SimulatedRemote))
+            {
+                if (instance == null)
+                    instance = new SimulatedRemote(SimulatedFLR.Instance);
+                return instance;
+            }
+        }
+
+        public SimulatedRemoteFLR FLR
+        {
+            get { return flr; }
+        }
+
+        /// <summary>The FLR for "ACQ-FLR" or "ACQ-FLR#&lt;serial&gt;" of this detector; null for any other id.</summary>
+        public IInstrumentBase GetRemoteInterface(string id)
+        {
+            int hash = id.IndexOf('#');
+            string type = hash < 0 ? id : id.Substring(0, hash);
+            string serial = hash < 0 ? null : id.Substring(hash + 1);
+            if (type != SimulatedFLR.DetectorType || (serial != null && serial != flr.Detector.SerialNumber))
+                return null;
+            return flr;
+        }
+
+        public IInstrumentBase GetControlPanelRemoteInterface(string id)
+        {
+            return GetRemoteInterface(id);
+        }
+
+        public IRemoteSystem RemoteSystem
+        {
+            get { return this; }
+        }
+
+        public string SystemConfigXml
+        {
+            get { return "<System Name=\"" + SystemName + "\"><Instrument Id=\"" + flr.InstrumentId + "\" /></System>"; }
+        }
+
+        public string InstrumentList
+        {
+            get { return "<InstrumentList Name=\"" + SystemName + "\"><Instrument Id=\"" + flr.InstrumentId + "\" /></InstrumentList>"; }
+        }
+
+        public string SystemName
+        {
+            get { return Environment.MachineName; }
+        }
+
+        /// <summary>The simulated system has no pump.</summary>
+        public IInstrumentBase Pump(int index)
+        {
+            return null;
+        }
+
+        public LogContext GetContext()
+        {
+            return new LogContext(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DallenorDiagnostics.log"), SystemName, Environment.UserName);
+        }
+    }
+
+    public class SimulatedRemoteFLR : IRemoteFLR
+    {
+        readonly SimulatedFLR detector;
+        string productName;
+
+        public SimulatedRemoteFLR(SimulatedFLR detector)
+        {
+            this.detector = detector;
+        }
+
+        public SimulatedFLR Detector
+        {
+            get { return detector; }
+        }
+
+        public string InstrumentId
+        {
+            get { return SimulatedFLR.DetectorType + "#" + detector.SerialNumber; }
+        }
+
+        static string Text(string type, string id)
+        {
+            return SimulatedFLR.Text(type, id);
+        }
+
+        /// <summary>Commands: &lt;IsNanoPump/&gt; is false (a detector is no pump); others are unknown.</summary>
+        public bool DoCommand(string xml)
+        {
+            return false;
+        }
+
+        #region Status
+        public string StatusXml
+        {
+            get
+            {
+                XmlDocument doc = new XmlDocument();
+                XmlElement root = doc.CreateElement("DallenorFLRStatus");
+                doc.AppendChild(root);
+                root.AppendChild(doc.CreateElement("State")).InnerText = StatusState;
+                root.AppendChild(doc.CreateElement("Function")).InnerText = Function;
+                root.AppendChild(doc.CreateElement("FunctionTextID")).InnerText = FunctionText;
+                root.AppendChild(doc.CreateElement("RunTime")).InnerText = "0";
+                root.AppendChild(doc.CreateElement("TotalRunTime")).InnerText = "0";
+                root.AppendChild(doc.CreateElement("LedAlarm")).AppendChild(doc.CreateElement("Type")).InnerText = Alarm;
+                return doc.OuterXml;
+            }
+        }
+
+        public string ProductName
+        {
+            set { productName = value; }
+        }
+
+        /// <summary>The name the console gave (ProductName), else the detector type and serial number.</summary>
+        public string Name
+        {
+            get { return productName ?? InstrumentId; }
+        }
+
+        public bool IsOnLine
+        {
+            get { return true; }
+        }
+
+        public bool IsExclusive
+        {
+            get { return false; }
+        }
+
+        /// <summary>Available for commands while idle.</summary>
+        public bool IsAvailable
+        {
+            get { lock (detector.Sync) return detector.State == "SystemStateIdle_1"; }
+        }
+
+        public string LedState
+        {
+            get { lock (detector.Sync) return detector.State == "SystemStateError_5" ? "Red" : "Green"; }
+        }
+
+        public string LampState
+        {
+            get { lock (detector.Sync) return Text("tLampState", detector.LampOn ? "LampOn_3" : "LampOff_0"); }
+        }
+
+        public string StatusState
+        {
+            get { lock (detector.Sync) return Text("tSystemState", detector.State); }
+        }
+
+        /// <summary>No alarm is simulated yet.</summary>
+        public string Alarm
+        {
+            get { return string.Empty; }
+        }
+
+        /// <summary>No function runs yet.</summary>
+        public string Function
+        {
+            get { return string.Empty; }
+        }
+
+        public string FunctionText
+        {
+            get { return string.Empty; }
+        }
+
+        public string Gain
+        {
+            get { lock (detector.Sync) return SimulatedFLR.Number(detector.Gain); }
+            set
+            {
+                double gain = double.Parse(value, NumberFormatInfo.InvariantInfo);
+                lock (detector.Sync)
+                    detector.Gain = gain;
+            }
+        }
+
+        public FLRChannel ChannelA
+        {
+            get
+            {
+                FLRChannel channel = new FLRChannel();
+                lock (detector.Sync)
+                {
+                    channel.excitationWavelength = SimulatedFLR.Number(detector.ExcitationWavelength);
+                    channel.emissionWavelength = SimulatedFLR.Number(detector.EmissionWavelength);
+                    channel.emission = SimulatedFLR.Number(detector.Energy);
+                }
+                return channel;
+            }
+        }
+
+        /// <summary>The detector reports its signal in emission units (EU).</summary>
+        public string SignalUnits
+        {
+            get { return "EU"; }
+        }
+
+        public string DataMode
+        {
+            get { lock (detector.Sync) return Text("tOperatingMode", detector.DataMode); }
+        }
+        #endregion
+
+        #region Lamp (hours and history come with the console issue)
+        public string LampHours
+        {
+            get { return "0"; }
+        }
+
+        public string LampHoursThreshold
+        {
+            get { return "0"; }
+        }
+
+        public string LampGoodIgnitions
+        {
+            get { return "0"; }
+        }
+
+        public string LampTotalIgnitions
+        {
+            get { return "0"; }
+        }
+
+        public void SetLamp(bool on)
+        {
+            detector.SetLamp(on);
+        }
+
+        public void SetLampHoursThreshold(float hours)
+        {
+            throw new NotSupportedException("Lamp hours are not simulated yet.");
+        }
+
+        public void ChangeLamp(string serialNumber, float month, float day, float year)
+        {
+            throw new NotSupportedException("Lamp changes are not simulated yet.");
+        }
+
+        public void GetLampHistory(out string[] installDate, out string[] serialNumber, out string[] hours)
+        {
+            installDate = new string[0];
+            serialNumber = new string[0];
+            hours = new string[0];
+        }
+        #endregion
+
+        #region Control
+        public void AutoZero()
+        {
+            detector.AutoZero();
+        }
+
+        /// <summary>Takes the auto-zero offset back.</summary>
+        public void CancelAutoZero()
+        {
+            lock (detector.Sync)
+                detector.ZeroOffset = 0;
+        }
+
+        public void ResetInstrument()
+        {
+            detector.Reset();
+        }
+
+        /// <summary>Channel A is the detector's one simulated channel; B to D have no offset.</summary>
+        public string AutoZeroOffsetChannelA
+        {
+            get { lock (detector.Sync) return SimulatedFLR.Number(detector.ZeroOffset); }
+        }
+
+        public string AutoZeroOffsetChannelB
+        {
+            get { return "0"; }
+        }
+
+        public string AutoZeroOffsetChannelC
+        {
+            get { return "0"; }
+        }
+
+        public string AutoZeroOffsetChannelD
+        {
+            get { return "0"; }
+        }
+        #endregion
+
+        #region Align mirrors and diagnostics (runs come with the maintenance and diagnostics issues)
+        public void AlignMirror(bool on)
+        {
+        }
+
+        public string Ratio
+        {
+            get { return string.Empty; }
+        }
+
+        public string Resolution
+        {
+            get { return string.Empty; }
+        }
+
+        public string Sample
+        {
+            get { return string.Empty; }
+        }
+
+        public string Reference
+        {
+            get { return string.Empty; }
+        }
+
+        public bool AutoOptimizeGain() { return false; }
+        public void GetAutoOptimizeGainResults(out string resultsXml) { resultsXml = string.Empty; }
+        public bool CalibratePmt() { return false; }
+        public void GetPmtCalibrationResults(out string resultsXml) { resultsXml = string.Empty; }
+        public bool PerformCalibration() { return false; }
+        public void GetCalibrationResults(out string resultsXml) { resultsXml = string.Empty; }
+        public bool PerformNoiseTest() { return false; }
+        public void GetNoiseTestResults(out string resultsXml) { resultsXml = string.Empty; }
+        public bool PerformDriftTest() { return false; }
+        public void GetDriftTestResults(out string resultsXml) { resultsXml = string.Empty; }
+        public bool RamanNoiseTest() { return false; }
+        public void GetRamanNoiseTestResults(out string resultsXml) { resultsXml = string.Empty; }
+        public bool NormalizeUnits() { return false; }
+        public void GetNormalizeUnitsResults(out string resultsXml) { resultsXml = string.Empty; }
+
+        public bool PerformZeroScan(float startNm, float endNm, float scanRate, bool movingIsFluorescence, float fixedNm, float gain, bool energyUnits)
+        {
+            return false;
+        }
+
+        public bool PerformSampleScan(float startNm, float endNm, float scanRate, bool movingIsFluorescence, float fixedNm, float gain, bool energyUnits)
+        {
+            return false;
+        }
+
+        public void GetSampleScanResults(out string resultsXml) { resultsXml = string.Empty; }
+
+        public bool GetScanData(out float[] waveLengths, out float[] spectrum)
+        {
+            waveLengths = null;
+            spectrum = null;
+            return false;
+        }
+        #endregion
+    }
+}
