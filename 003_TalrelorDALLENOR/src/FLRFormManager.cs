@@ -64,10 +64,10 @@ namespace Talrelor.DALLENOR
                 // Each access builds a new panel and connects it to the server with the current
                 // console arguments, so ConsoleArguments must be set first.
                 FLRControlPanel panel = new FLRControlPanel(instrumentId);
-                panel.UseLongName = useLongName;
                 panel.RoundedCorners = true;
 
                 panel.ConnectToServer (ConsoleArguments);
+                panel.UseLongName = useLongName;
                
                 return panel;
             }
@@ -178,6 +178,7 @@ namespace Talrelor.DALLENOR
         public void Initialize(string instrumentId, Form mdiParentForm, EventHandler showSystemHandler, EventHandler showPageHandler)
         {
             parentForm = mdiParentForm;
+            this.instrumentId = instrumentId;
             showSystem = showSystemHandler;
             showPage = showPageHandler;
 
@@ -187,10 +188,6 @@ namespace Talrelor.DALLENOR
                 iRemoteFLR = remote as IRemoteFLR;
             }
 
-            // The remote side is given the same name the navigator uses, so UseLongName must be
-            // set before Initialize for the serial number to be included.
-            iRemoteFLR.ProductName = TopFormNodeName;
-
             Int32 index = instrumentId.IndexOf("#");
             if (index > 0)
             {
@@ -199,6 +196,10 @@ namespace Talrelor.DALLENOR
                 // leaves the serial number empty.
                 serialNumber = instrumentId.Remove(0, index + 1);
             }
+
+            // The remote side is given the same name the navigator uses, so UseLongName must be
+            // set before Initialize for the serial number to be included.
+            iRemoteFLR.ProductName = TopFormNodeName;
         }
 
         public void SetSystemToolBar(ConsoleToolBar toolBar)
