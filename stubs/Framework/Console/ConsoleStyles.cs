@@ -46,13 +46,15 @@ namespace Talrelor.DALLENOR
         public static Color BackColor(BackgroundStyleType style)
         {
             string name = style.ToString();
-            if (name.Contains("Dark") || name.Contains("Inverted") || name.Contains("Graphite") || name == "Argon")
+            if (name.Contains("Dark") || name.Contains("Inverted"))
                 return Color.FromArgb(72, 84, 104);
+            if (name == "Graphite")
+                return Color.FromArgb(190, 196, 204);
             if (name.StartsWith("Button"))
                 return SystemColors.Control;
             if (name.StartsWith("Entry") || name == "Input" || name == "WindowSheet" || name == "TruePageBack")
                 return Color.White;
-            if (name.Contains("Panel") || name == "FormGraden" || name == "Section" || name == "Content" || name == "Status" || name == "Light")
+            if (name.Contains("Panel") || name == "FormGraden" || name == "Argon" || name == "Section" || name == "Content" || name == "Status" || name == "Light")
                 return PanelBack;
             return DialogBack;
         }

@@ -57,10 +57,16 @@ namespace Talrelor.DALLENOR
 
         void Run()
         {
+            // Status can only be shown once the owner has a window: until then the first poll waits
+            // (for the window, or one interval), which also lets the owner finish its construction.
+            bool first = !owner.IsHandleCreated;
             while (true)
             {
                 lock (sync)
                 {
+                    if (first && enabled)
+                        Monitor.Wait(sync, Interval);
+                    first = false;
                     if (!enabled)
                     {
                         thread = null;

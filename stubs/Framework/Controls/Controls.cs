@@ -173,7 +173,9 @@ namespace Talrelor.Controls
             }
             e.Graphics.DrawRectangle(Pens.Gray, bar);
             string text = value.ToString("F" + Math.Max(0, DecimalPlaces), CultureInfo.CurrentCulture);
-            TextRenderer.DrawText(e.Graphics, text, Font, new Rectangle(0, bar.Bottom + 1, Width, Height - bar.Bottom - 1), ForeColor, TextFormatFlags.HorizontalCenter);
+            // The value goes under the bar, or onto it when there is no room below.
+            Rectangle textArea = Height - bar.Bottom - 1 >= Font.Height ? new Rectangle(0, bar.Bottom + 1, Width, Height - bar.Bottom - 1) : bar;
+            TextRenderer.DrawText(e.Graphics, text, Font, textArea, ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
         }
 
         public void BeginInit()
