@@ -29,16 +29,16 @@ namespace Talrelor.DALLENOR
         {
             ToolStripButton button = new ToolStripButton(text);
             button.Name = key;
+            button.Click += new EventHandler(button_Click);
             this.Items.Add(button);
             return button;
         }
 
-        protected override void OnItemClicked(ToolStripItemClickedEventArgs e)
+        private void button_Click(object sender, EventArgs e)
         {
-            base.OnItemClicked(e);
             if (ToolButtonClick != null)
             {
-                ToolButtonClick(e.ClickedItem, EventArgs.Empty);
+                ToolButtonClick(sender, e);
             }
         }
     }

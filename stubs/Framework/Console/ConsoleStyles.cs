@@ -47,7 +47,7 @@ namespace Talrelor.DALLENOR
         {
             string name = style.ToString();
             if (name.Contains("Dark") || name.Contains("Inverted"))
-                return Color.FromArgb(72, 84, 104);
+                return Color.FromArgb(150, 164, 186);
             if (name == "Graphite")
                 return Color.FromArgb(190, 196, 204);
             if (name.StartsWith("Button"))
