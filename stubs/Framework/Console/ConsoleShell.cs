@@ -120,11 +120,6 @@ namespace Talrelor.DALLENOR
                 buttons[key].Image = keyImages[imageIndex];
         }
 
-        public ToolStripButton Button(string key)
-        {
-            return buttons[key];
-        }
-
         static Image[] ImagesOf(ToolButton kind)
         {
             if (kind != ToolButton.LampOn)

@@ -16,16 +16,10 @@ namespace Talrelor.DALLENOR
         protected Point[] ledLocations;
         readonly ToolTip toolTip = new ToolTip();
         readonly ConsoleStatusLED ledImages = new ConsoleStatusLED();
-        readonly string moduleName;
 
         public InstrumentImage(string moduleName)
         {
-            this.moduleName = moduleName;
-        }
-
-        public string ModuleName
-        {
-            get { return moduleName; }
+            AccessibleName = moduleName;
         }
 
         protected string ToolTipText

@@ -11,12 +11,6 @@ namespace Talrelor.DALLENOR
         static readonly object sync = new object();
         static string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DallenorTrace.txt");
 
-        /// <summary>The file written to.</summary>
-        public static string FileName
-        {
-            get { return path; }
-        }
-
         /// <summary>Writes to <paramref name="file"/> (relative to the application folder) from now on;
         /// when <paramref name="append"/> is false the file is started afresh.</summary>
         public static void Initialize(string file, bool append)

@@ -34,11 +34,6 @@ namespace Talrelor.DALLENOR.Simulation
             }
         }
 
-        public SimulatedRemoteFLR FLR
-        {
-            get { return flr; }
-        }
-
         /// <summary>The FLR for "ACQ-FLR" or "ACQ-FLR#&lt;serial&gt;" of this detector; null for any other id.</summary>
         public IInstrumentBase GetRemoteInterface(string id)
         {
