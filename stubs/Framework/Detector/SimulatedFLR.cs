@@ -6,7 +6,7 @@ using System.Globalization;
 
 namespace Talrelor.DALLENOR.Simulation
 {
-    public class SimulatedFLR
+    public partial class SimulatedFLR
     {
         public const string DetectorType = "ACQ-FLR";
         public const string IcsToken = "DallenorFLR";

@@ -82,7 +82,7 @@ namespace Talrelor.DALLENOR.Simulation
         }
     }
 
-    public class SimulatedRemoteFLR : IRemoteFLR
+    public partial class SimulatedRemoteFLR : IRemoteFLR
     {
         readonly SimulatedFLR detector;
         string productName;
