@@ -48,20 +48,28 @@ namespace Talrelor.DALLENOR.Simulation
                 ZeroOffset = 0;
                 DataMode = "DataSingle_3";
                 State = "SystemStateIdle_1";
+                ResetMaintenance();
             }
         }
 
         public void SetLamp(bool on)
         {
             lock (sync)
+            {
+                if (on && !LampOn)
+                    CountIgnition();
                 LampOn = on;
+            }
         }
 
         /// <summary>Takes the present signal as the new zero.</summary>
         public void AutoZero()
         {
             lock (sync)
+            {
                 ZeroOffset = RawSignal();
+                ZeroChannels();
+            }
         }
 
         /// <summary>Emission energy reaching the PMT: lamp light scaled by gain, plus dark noise.</summary>

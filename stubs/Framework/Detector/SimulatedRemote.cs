@@ -239,16 +239,6 @@ namespace Talrelor.DALLENOR.Simulation
             get { return "0"; }
         }
 
-        public string LampGoodIgnitions
-        {
-            get { return "0"; }
-        }
-
-        public string LampTotalIgnitions
-        {
-            get { return "0"; }
-        }
-
         public void SetLamp(bool on)
         {
             detector.SetLamp(on);
@@ -258,18 +248,6 @@ namespace Talrelor.DALLENOR.Simulation
         {
             throw new NotSupportedException("Lamp hours are not simulated yet.");
         }
-
-        public void ChangeLamp(string serialNumber, float month, float day, float year)
-        {
-            throw new NotSupportedException("Lamp changes are not simulated yet.");
-        }
-
-        public void GetLampHistory(out string[] installDate, out string[] serialNumber, out string[] hours)
-        {
-            installDate = new string[0];
-            serialNumber = new string[0];
-            hours = new string[0];
-        }
         #endregion
 
         #region Control
@@ -278,65 +256,13 @@ namespace Talrelor.DALLENOR.Simulation
             detector.AutoZero();
         }
 
-        /// <summary>Takes the auto-zero offset back.</summary>
-        public void CancelAutoZero()
-        {
-            lock (detector.Sync)
-                detector.ZeroOffset = 0;
-        }
-
         public void ResetInstrument()
         {
             detector.Reset();
         }
-
-        /// <summary>Channel A is the detector's one simulated channel; B to D have no offset.</summary>
-        public string AutoZeroOffsetChannelA
-        {
-            get { lock (detector.Sync) return SimulatedFLR.Number(detector.ZeroOffset); }
-        }
-
-        public string AutoZeroOffsetChannelB
-        {
-            get { return "0"; }
-        }
-
-        public string AutoZeroOffsetChannelC
-        {
-            get { return "0"; }
-        }
-
-        public string AutoZeroOffsetChannelD
-        {
-            get { return "0"; }
-        }
         #endregion
 
         #region Align mirrors and diagnostics (runs come with the maintenance and diagnostics issues)
-        public void AlignMirror(bool on)
-        {
-        }
-
-        public string Ratio
-        {
-            get { return string.Empty; }
-        }
-
-        public string Resolution
-        {
-            get { return string.Empty; }
-        }
-
-        public string Sample
-        {
-            get { return string.Empty; }
-        }
-
-        public string Reference
-        {
-            get { return string.Empty; }
-        }
-
         public bool AutoOptimizeGain() { return false; }
         public void GetAutoOptimizeGainResults(out string resultsXml) { resultsXml = string.Empty; }
         public bool CalibratePmt() { return false; }

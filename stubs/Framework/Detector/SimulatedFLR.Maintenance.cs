@@ -1,0 +1,142 @@
+// Stand-in for the FLR detector (a device), its maintenance functions: mirror alignment mode and
+// its readings (sample and reference beams, their ratio, the resolution of one count), the
+// auto-zero offsets of the four channels, and the lamp record (ignitions of the present lamp and
+// the history of the lamps installed).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+
+namespace Talrelor.DALLENOR.Simulation
+{
+    public partial class SimulatedFLR
+    {
+        /// <summary>Full scale of the PMT converter, in emission units at gain 1.</summary>
+        public const double FullScale = 10000.0;
+        const int Counts = 65536;
+
+        /// <summary>A lamp as the detector records it: installed on a date, with a serial number and its hours.</summary>
+        public class LampRecord
+        {
+            public DateTime Installed;
+            public string SerialNumber;
+            public double Hours;
+            public int GoodIgnitions;
+            public int TotalIgnitions;
+        }
+
+        public bool AligningMirrors;
+        /// <summary>Auto-zero offsets of channels B, C and D (channel A's is ZeroOffset).</summary>
+        public readonly double[] ChannelZeroOffsets = new double[3];
+        /// <summary>Lamps installed, oldest first; the last is the present lamp. Kept over resets.</summary>
+        public readonly List<LampRecord> Lamps = new List<LampRecord>();
+
+        /// <summary>The present lamp; a detector leaves the factory with one.</summary>
+        public LampRecord Lamp
+        {
+            get
+            {
+                lock (sync)
+                {
+                    if (Lamps.Count == 0)
+                        Lamps.Add(new LampRecord { Installed = DateTime.Today, SerialNumber = SerialNumber + "-L1" });
+                    return Lamps[Lamps.Count - 1];
+                }
+            }
+        }
+
+        /// <summary>Leaves alignment mode and takes back the auto-zero offsets (part of a reset).</summary>
+        void ResetMaintenance()
+        {
+            AligningMirrors = false;
+            CancelAutoZero();
+        }
+
+        /// <summary>Counts a switch-on of the lamp; the simulated lamp always strikes.</summary>
+        void CountIgnition()
+        {
+            LampRecord lamp = Lamp;
+            lamp.TotalIgnitions++;
+            lamp.GoodIgnitions++;
+        }
+
+        /// <summary>A new lamp: its record starts with no hours and no ignitions.</summary>
+        public void ChangeLamp(string serialNumber, DateTime installed)
+        {
+            lock (sync)
+            {
+                Lamp.Hours = LampHoursUsed();
+                Lamps.Add(new LampRecord { Installed = installed, SerialNumber = serialNumber });
+                OnLampChanged();
+            }
+        }
+
+        /// <summary>Hours of the present lamp.</summary>
+        public double LampHoursUsed()
+        {
+            double hours = Lamp.Hours;
+            ReadLampHours(ref hours);
+            return hours;
+        }
+
+        /// <summary>Where the lamp hours are counted: hands back the present lamp's hours.</summary>
+        partial void ReadLampHours(ref double hours);
+
+        /// <summary>Where the lamp hours are counted: a new lamp starts at zero hours.</summary>
+        partial void OnLampChanged();
+
+        /// <summary>Active channels of the data mode: one to four wavelengths.</summary>
+        public int ActiveChannels
+        {
+            get
+            {
+                switch (DataMode)
+                {
+                    case "DataDual_4": return 2;
+                    case "DataTriple_5": return 3;
+                    case "DataQuad_6": return 4;
+                    default: return 1;
+                }
+            }
+        }
+
+        /// <summary>Auto-zero of channels B to D: each active channel takes its present signal as its zero.</summary>
+        void ZeroChannels()
+        {
+            for (int i = 0; i < ChannelZeroOffsets.Length; i++)
+                ChannelZeroOffsets[i] = i + 1 < ActiveChannels ? RawSignal() : 0;
+        }
+
+        /// <summary>Takes back the auto-zero of every channel.</summary>
+        public void CancelAutoZero()
+        {
+            lock (sync)
+            {
+                ZeroOffset = 0;
+                Array.Clear(ChannelZeroOffsets, 0, ChannelZeroOffsets.Length);
+            }
+        }
+
+        /// <summary>Auto-zero offset of channel 0 (A) to 3 (D).</summary>
+        public double ChannelZeroOffset(int channel)
+        {
+            lock (sync)
+                return channel == 0 ? ZeroOffset : ChannelZeroOffsets[channel - 1];
+        }
+
+        /// <summary>Light of the reference beam at the reference photodiode (independent of gain), plus dark noise.</summary>
+        public double ReferenceSignal()
+        {
+            lock (sync)
+            {
+                double light = LampOn ? 2000.0 * (1 + (ExcitationWavelength - 200) / 1000.0) : 0;
+                return light + noise.NextDouble();
+            }
+        }
+
+        /// <summary>Emission units of one converter count at the present gain.</summary>
+        public double CountResolution
+        {
+            get { lock (sync) return FullScale / Counts / Gain; }
+        }
+    }
+}
