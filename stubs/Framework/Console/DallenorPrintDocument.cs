@@ -76,8 +76,9 @@ namespace Talrelor.DALLENOR
                 // An item taller than a whole page is printed cut rather than never.
                 if (y + size.Height > area.Bottom && y > area.Top)
                     break;
+                // Drawn from a point: a layout rectangle clips the text away on Mono's printer graphics.
                 if (text != null)
-                    e.Graphics.DrawString(text, fonts[next], Brushes.Black, new RectangleF(area.Left, y, area.Width, size.Height));
+                    e.Graphics.DrawString(text, fonts[next], Brushes.Black, area.Left, y);
                 else
                     e.Graphics.DrawImage((Image)items[next], area.Left, y, size.Width, size.Height);
                 y += size.Height;

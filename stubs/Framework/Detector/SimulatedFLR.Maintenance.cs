@@ -51,12 +51,13 @@ namespace Talrelor.DALLENOR.Simulation
             CancelAutoZero();
         }
 
-        /// <summary>Counts a switch-on of the lamp; the simulated lamp always strikes.</summary>
+        /// <summary>Counts a switch-on of the lamp, a good one when the lamp lit.</summary>
         void CountIgnition()
         {
             LampRecord lamp = Lamp;
             lamp.TotalIgnitions++;
-            lamp.GoodIgnitions++;
+            if (LampOn)
+                lamp.GoodIgnitions++;
         }
 
         /// <summary>A new lamp: its record starts with no hours and no ignitions.</summary>

@@ -56,9 +56,10 @@ namespace Talrelor.DALLENOR.Simulation
         {
             lock (sync)
             {
-                if (on && !LampOn)
-                    CountIgnition();
+                bool striking = on && !LampOn;
                 LampOn = on;
+                if (striking)
+                    CountIgnition();
             }
         }
 
