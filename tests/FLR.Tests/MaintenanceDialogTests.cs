@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -36,7 +37,7 @@ namespace FLR.Tests
             return dialog;
         }
 
-        static void Raise(Control control, string method)
+        internal static void Raise(Control control, string method)
         {
             control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
@@ -53,7 +54,7 @@ namespace FLR.Tests
 
         internal static void Click(Form form, string name)
         {
-            ((Button)form.Controls.Find(name, true)[0]).PerformClick();
+            Raise(form.Controls.Find(name, true)[0], "OnClick");
         }
 
         /// <summary>Runs the UI until the condition holds (or 5 s pass) and returns it.</summary>
@@ -75,14 +76,19 @@ namespace FLR.Tests
             timer.Interval = 20;
             timer.Tick += delegate
             {
-                foreach (Form form in Application.OpenForms)
+                T form = null;
+                try
                 {
-                    if (form is T && form.Visible)
-                    {
-                        timer.Dispose();
-                        user((T)form);
-                        return;
-                    }
+                    form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.IsHandleCreated);
+                }
+                catch (InvalidOperationException)
+                {
+                    // Another test's thread opened or closed a form meanwhile: look again next tick.
+                }
+                if (form != null)
+                {
+                    timer.Dispose();
+                    user(form);
                 }
             };
             timer.Start();
@@ -100,7 +106,7 @@ namespace FLR.Tests
                 Assert.InRange(sample, 5000, 5001);
                 Assert.InRange(Number(Text(dialog, "ratio")) * Number(Text(dialog, "reference")), 4990, 5011);
 
-                Answer<ParameterForm>(form => { form.Setting = "10"; form.AcceptButton.PerformClick(); });
+                Answer<ParameterForm>(form => { form.Setting = "10"; Raise((Control)form.AcceptButton, "OnClick"); });
                 Raise(dialog.Controls.Find("gain", true)[0], "OnClick");
                 Assert.Equal(10, detector.Gain);
                 Assert.True(Until(() => Text(dialog, "gain") == "10"));
@@ -146,11 +152,11 @@ namespace FLR.Tests
                 Assert.Equal(remote.LampTotalIgnitions, Text(dialog, "totalIgnit"));
                 Assert.NotEqual("0", Text(dialog, "goodIgnit"));
 
-                Answer<FLRSetLampSerialNumber>(form => { form.SerialNumberString = "XL-7"; form.CancelButton.PerformClick(); });
+                Answer<FLRSetLampSerialNumber>(form => { form.SerialNumberString = "XL-7"; Raise((Control)form.CancelButton, "OnClick"); });
                 Click(dialog, "installButton");
                 Assert.Equal(lamps, detector.Lamps.Count);
 
-                Answer<FLRSetLampSerialNumber>(form => { form.SerialNumberString = "XL-7"; form.AcceptButton.PerformClick(); });
+                Answer<FLRSetLampSerialNumber>(form => { form.SerialNumberString = "XL-7"; Raise((Control)form.AcceptButton, "OnClick"); });
                 Click(dialog, "installButton");
                 Assert.True(Until(() => history.Items.Count == lamps + 1));
                 ListViewItem lamp = history.Items[lamps];
@@ -202,7 +208,7 @@ namespace FLR.Tests
                     shown = factor.Text;
                     factor.Text = "4.25";
                     ((CheckBox)f.Controls.Find("compensationEnabled", true)[0]).Checked = false;
-                    f.AcceptButton.PerformClick();
+                    MaintenanceDialogTests.Raise((Control)f.AcceptButton, "OnClick");
                 });
                 Assert.Equal(DialogResult.OK, form.ShowDialog());
                 Assert.Equal("2.5", shown);
