@@ -20,6 +20,7 @@ namespace Talrelor.DALLENOR
 
 		public FLRLampCounterControl()
 		{
+			InitializeComponent();
 			caption.Text = Resources.GetString("LampCounter_Caption");
 			counter.Units = Resources.GetString("LampCounter_Units");
 

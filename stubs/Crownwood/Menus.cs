@@ -62,6 +62,12 @@ namespace Crownwood.DotNetMagic.Menus
             get { return commands; }
         }
 
+        /// <summary>The menu last shown by TrackPopup (tests choose its items).</summary>
+        public ContextMenuStrip Shown
+        {
+            get { return strip; }
+        }
+
         /// <summary>Updates the commands and shows them at <paramref name="screenPos"/>. The menu stays open
         /// after this returns (as a WinForms context menu does), so no chosen command is returned.</summary>
         public MenuCommand TrackPopup(Point screenPos)

@@ -116,6 +116,9 @@ namespace Talrelor.DALLENOR.CommonForms
     /// <summary>Asks for a counter's new maintenance threshold.</summary>
     public class SetMaintenanceLevelForm : Form
     {
+        /// <summary>Set by tests only: fills in and answers the dialog instead of the user.</summary>
+        public static Func<SetMaintenanceLevelForm, DialogResult> Answer;
+
         readonly NumericUpDown setting = new NumericUpDown();
         readonly string helpFile;
         readonly string helpTopic;
@@ -153,6 +156,11 @@ namespace Talrelor.DALLENOR.CommonForms
             AcceptButton = ok;
             CancelButton = cancel;
             Activated += delegate { F1HelpFilter.SetHelpID(this, this.helpFile, this.helpTopic); };
+            Shown += delegate
+            {
+                if (Answer != null)
+                    DialogResult = Answer(this);
+            };
         }
 
         public string Title

@@ -19,7 +19,6 @@ namespace Talrelor.DALLENOR.Simulation
         readonly Random noise = new Random(7);
 
         public string SerialNumber = "F0042";
-        public bool LampOn;
         public double Gain;
         public double ExcitationWavelength;
         public double EmissionWavelength;
@@ -48,6 +47,7 @@ namespace Talrelor.DALLENOR.Simulation
                 ZeroOffset = 0;
                 DataMode = "DataSingle_3";
                 State = "SystemStateIdle_1";
+                ResetLive();
             }
         }
 

@@ -2,9 +2,10 @@
 // the FLR detector's remote interface (IRemoteFLR), both over the one simulated detector
 // (SimulatedFLR.Instance) that the instrument server's FLRCom drives too.
 // Connection.CreateRemoteSystem returns SimulatedRemote.Connect(consoleArgs); Globals.Remote keeps it.
-// Status, lamp, gain, wavelengths, data mode, auto-zero and reset follow the detector. The lamp
-// hours, LED and alarm model and the timed diagnostic runs come with the console and diagnostics
-// issues: until then no run starts (the Perform/Start members return false) and no results exist.
+// Status, lamp, gain, wavelengths, data mode, auto-zero and reset follow the detector; the live
+// state the console shows (LED, alarm, lamp hours, leak detector) is in SimulatedRemoteFLR.Live.cs.
+// The timed diagnostic runs come with the diagnostics issue: until then no run starts (the
+// Perform/Start members return false) and no results exist.
 using System;
 using System.Globalization;
 using System.IO;
@@ -142,11 +143,6 @@ namespace Talrelor.DALLENOR.Simulation
             get { return productName ?? InstrumentId; }
         }
 
-        public bool IsOnLine
-        {
-            get { return true; }
-        }
-
         public bool IsExclusive
         {
             get { return false; }
@@ -158,25 +154,9 @@ namespace Talrelor.DALLENOR.Simulation
             get { lock (detector.Sync) return detector.State == "SystemStateIdle_1"; }
         }
 
-        public string LedState
-        {
-            get { lock (detector.Sync) return detector.State == "SystemStateError_5" ? "Red" : "Green"; }
-        }
-
-        public string LampState
-        {
-            get { lock (detector.Sync) return Text("tLampState", detector.LampOn ? "LampOn_3" : "LampOff_0"); }
-        }
-
         public string StatusState
         {
             get { lock (detector.Sync) return Text("tSystemState", detector.State); }
-        }
-
-        /// <summary>No alarm is simulated yet.</summary>
-        public string Alarm
-        {
-            get { return string.Empty; }
         }
 
         /// <summary>No function runs yet.</summary>
@@ -216,29 +196,13 @@ namespace Talrelor.DALLENOR.Simulation
             }
         }
 
-        /// <summary>The detector reports its signal in emission units (EU).</summary>
-        public string SignalUnits
-        {
-            get { return "EU"; }
-        }
-
         public string DataMode
         {
             get { lock (detector.Sync) return Text("tOperatingMode", detector.DataMode); }
         }
         #endregion
 
-        #region Lamp (hours and history come with the console issue)
-        public string LampHours
-        {
-            get { return "0"; }
-        }
-
-        public string LampHoursThreshold
-        {
-            get { return "0"; }
-        }
-
+        #region Lamp (history comes with the maintenance issue)
         public string LampGoodIgnitions
         {
             get { return "0"; }
@@ -252,11 +216,6 @@ namespace Talrelor.DALLENOR.Simulation
         public void SetLamp(bool on)
         {
             detector.SetLamp(on);
-        }
-
-        public void SetLampHoursThreshold(float hours)
-        {
-            throw new NotSupportedException("Lamp hours are not simulated yet.");
         }
 
         public void ChangeLamp(string serialNumber, float month, float day, float year)
