@@ -14,6 +14,7 @@ namespace Talrelor.DALLENOR
 
         public LeakDetectorUserControl()
         {
+            led.Name = "led";
             led.Size = new Size(ConsoleStatusLED.Size, ConsoleStatusLED.Size);
             led.Location = new Point(4, 4);
             led.Image = ledImages.LEDBitmap(LED.Mode.Off);
