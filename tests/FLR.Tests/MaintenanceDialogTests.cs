@@ -141,9 +141,10 @@ namespace FLR.Tests
         }
 
         [Fact]
-        public void ChangeLampInstallsANewLampOnOkOnlyAndShowsItInTheHistory()
+        public void ChangeLampInstallsANewLampOnOkOnlyWithNoHoursAndShowsItInTheHistory()
         {
             detector.SetLamp(true);
+            detector.LampHours = 1200;
             int lamps = detector.Lamps.Count;
             using (Form dialog = Open(FLRTopForm.ChangeLamp))
             {
@@ -163,6 +164,7 @@ namespace FLR.Tests
                 Assert.Equal(DateTime.Today.ToShortDateString(), lamp.Text);
                 Assert.Equal("XL-7", lamp.SubItems[1].Text);
                 Assert.Equal("0.0", lamp.SubItems[2].Text);
+                Assert.Equal("1200.0", history.Items[lamps - 1].SubItems[2].Text);
                 Assert.Equal("0", Text(dialog, "goodIgnit"));
                 Assert.Equal("0", Text(dialog, "totalIgnit"));
             }

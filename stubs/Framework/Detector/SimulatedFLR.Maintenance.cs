@@ -19,6 +19,7 @@ namespace Talrelor.DALLENOR.Simulation
         {
             public DateTime Installed;
             public string SerialNumber;
+            /// <summary>Hours burnt, set when the lamp is taken out (the present lamp's are LampHours).</summary>
             public double Hours;
             public int GoodIgnitions;
             public int TotalIgnitions;
@@ -60,30 +61,16 @@ namespace Talrelor.DALLENOR.Simulation
                 lamp.GoodIgnitions++;
         }
 
-        /// <summary>A new lamp: its record starts with no hours and no ignitions.</summary>
+        /// <summary>A new lamp: its record starts with no hours and no ignitions; the old one keeps its hours.</summary>
         public void ChangeLamp(string serialNumber, DateTime installed)
         {
             lock (sync)
             {
-                Lamp.Hours = LampHoursUsed();
+                Lamp.Hours = LampHours;
                 Lamps.Add(new LampRecord { Installed = installed, SerialNumber = serialNumber });
-                OnLampChanged();
+                LampHours = 0;
             }
         }
-
-        /// <summary>Hours of the present lamp.</summary>
-        public double LampHoursUsed()
-        {
-            double hours = Lamp.Hours;
-            ReadLampHours(ref hours);
-            return hours;
-        }
-
-        /// <summary>Where the lamp hours are counted: hands back the present lamp's hours.</summary>
-        partial void ReadLampHours(ref double hours);
-
-        /// <summary>Where the lamp hours are counted: a new lamp starts at zero hours.</summary>
-        partial void OnLampChanged();
 
         /// <summary>Active channels of the data mode: one to four wavelengths.</summary>
         public int ActiveChannels

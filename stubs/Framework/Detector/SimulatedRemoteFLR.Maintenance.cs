@@ -110,7 +110,7 @@ namespace Talrelor.DALLENOR.Simulation
                     SimulatedFLR.LampRecord lamp = detector.Lamps[i];
                     installDate[i] = lamp.Installed.ToString("M/d/yyyy", CultureInfo.InvariantCulture);
                     serialNumber[i] = lamp.SerialNumber;
-                    hours[i] = (lamp == present ? detector.LampHoursUsed() : lamp.Hours).ToString("0.0", CultureInfo.InvariantCulture);
+                    hours[i] = (lamp == present ? detector.LampHours : lamp.Hours).ToString("0.0", CultureInfo.InvariantCulture);
                 }
             }
         }
