@@ -47,6 +47,7 @@ namespace Talrelor.DALLENOR.ConsoleHost
             ClientSize = new Size(1000, 700);
             AddMenuItem("&File", "E&xit", delegate { Close(); });
             // Menu entries of later jobs go here, e.g. AddMenuItem("&Tools", "Diagnostic log", ...).
+            new MethodParameters(this);
 
             Navigator.Dock = DockStyle.Top;
             Navigator.Height = 120;
@@ -79,6 +80,12 @@ namespace Talrelor.DALLENOR.ConsoleHost
             timer.Interval = 1000;
             timer.Tick += delegate { UpdateGui(); };
             timer.Start();
+        }
+
+        /// <summary>The text of the status bar.</summary>
+        public string StatusText
+        {
+            set { status.Text = value; }
         }
 
         /// <summary>Adds an entry to the menu named <paramref name="menu"/>, which is made when missing.</summary>
