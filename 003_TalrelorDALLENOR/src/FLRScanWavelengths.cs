@@ -1069,7 +1069,7 @@ namespace Talrelor.DALLENOR
             bool energyUnits = (dataUnitsDropdown.SelectedIndex == 0);
 
             string axsLabel = Resources.GetString("ScanWavelengths_Energy");
-            if (energyUnits)
+            if (!energyUnits)
             {
                 axsLabel = Resources.GetString("ScanWavelengths_Absorbance");
             }

@@ -294,7 +294,7 @@ namespace Talrelor.DALLENOR
                                 string strResults = "";
                                 bool xmlResults;
                                 GetResults(out strResults, out xmlResults);
-                                if (strResults != null || strResults != "")
+                                if (strResults != null && strResults != "")
                                 {
                                     // Results are parsed and displayed only when the derived class
                                     // reports XML. Logging and OnDiagResultsAvailable happen

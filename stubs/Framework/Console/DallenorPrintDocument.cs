@@ -21,10 +21,20 @@ namespace Talrelor.DALLENOR
 
         public DallenorPrintDocument(string title, string header)
         {
+            Last = this;
             DocumentName = title;
             Add(title, titleFont);
             if (!string.IsNullOrEmpty(header))
                 Add(header, textFont);
+        }
+
+        /// <summary>The document made last (a test hook: what would print, without a printer).</summary>
+        public static DallenorPrintDocument Last;
+
+        /// <summary>The texts of the document, in order.</summary>
+        public string Text
+        {
+            get { return string.Join("\n", items.FindAll(item => item is string).ConvertAll(item => (string)item)); }
         }
 
         public void AddText(string text)

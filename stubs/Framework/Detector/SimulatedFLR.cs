@@ -48,6 +48,7 @@ namespace Talrelor.DALLENOR.Simulation
                 ZeroOffset = 0;
                 DataMode = "DataSingle_3";
                 State = "SystemStateIdle_1";
+                StopRun();
             }
         }
 

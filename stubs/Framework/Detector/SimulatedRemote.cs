@@ -3,8 +3,8 @@
 // (SimulatedFLR.Instance) that the instrument server's FLRCom drives too.
 // Connection.CreateRemoteSystem returns SimulatedRemote.Connect(consoleArgs); Globals.Remote keeps it.
 // Status, lamp, gain, wavelengths, data mode, auto-zero and reset follow the detector. The lamp
-// hours, LED and alarm model and the timed diagnostic runs come with the console and diagnostics
-// issues: until then no run starts (the Perform/Start members return false) and no results exist.
+// hours and the LED and alarm model come with the console issue; the timed diagnostic runs (function,
+// run times, a failed run's alarm, results) are in SimulatedRemoteFLR.Runs.cs.
 using System;
 using System.Globalization;
 using System.IO;
@@ -124,8 +124,8 @@ namespace Talrelor.DALLENOR.Simulation
                 root.AppendChild(doc.CreateElement("State")).InnerText = StatusState;
                 root.AppendChild(doc.CreateElement("Function")).InnerText = Function;
                 root.AppendChild(doc.CreateElement("FunctionTextID")).InnerText = FunctionText;
-                root.AppendChild(doc.CreateElement("RunTime")).InnerText = "0";
-                root.AppendChild(doc.CreateElement("TotalRunTime")).InnerText = "0";
+                root.AppendChild(doc.CreateElement("RunTime")).InnerText = SimulatedFLR.Number(detector.RunTime);
+                root.AppendChild(doc.CreateElement("TotalRunTime")).InnerText = SimulatedFLR.Number(detector.TotalRunTime);
                 root.AppendChild(doc.CreateElement("LedAlarm")).AppendChild(doc.CreateElement("Type")).InnerText = Alarm;
                 return doc.OuterXml;
             }
@@ -171,23 +171,6 @@ namespace Talrelor.DALLENOR.Simulation
         public string StatusState
         {
             get { lock (detector.Sync) return Text("tSystemState", detector.State); }
-        }
-
-        /// <summary>No alarm is simulated yet.</summary>
-        public string Alarm
-        {
-            get { return string.Empty; }
-        }
-
-        /// <summary>No function runs yet.</summary>
-        public string Function
-        {
-            get { return string.Empty; }
-        }
-
-        public string FunctionText
-        {
-            get { return string.Empty; }
         }
 
         public string Gain
@@ -312,7 +295,7 @@ namespace Talrelor.DALLENOR.Simulation
         }
         #endregion
 
-        #region Align mirrors and diagnostics (runs come with the maintenance and diagnostics issues)
+        #region Align mirrors (comes with the maintenance issue)
         public void AlignMirror(bool on)
         {
         }
@@ -335,40 +318,6 @@ namespace Talrelor.DALLENOR.Simulation
         public string Reference
         {
             get { return string.Empty; }
-        }
-
-        public bool AutoOptimizeGain() { return false; }
-        public void GetAutoOptimizeGainResults(out string resultsXml) { resultsXml = string.Empty; }
-        public bool CalibratePmt() { return false; }
-        public void GetPmtCalibrationResults(out string resultsXml) { resultsXml = string.Empty; }
-        public bool PerformCalibration() { return false; }
-        public void GetCalibrationResults(out string resultsXml) { resultsXml = string.Empty; }
-        public bool PerformNoiseTest() { return false; }
-        public void GetNoiseTestResults(out string resultsXml) { resultsXml = string.Empty; }
-        public bool PerformDriftTest() { return false; }
-        public void GetDriftTestResults(out string resultsXml) { resultsXml = string.Empty; }
-        public bool RamanNoiseTest() { return false; }
-        public void GetRamanNoiseTestResults(out string resultsXml) { resultsXml = string.Empty; }
-        public bool NormalizeUnits() { return false; }
-        public void GetNormalizeUnitsResults(out string resultsXml) { resultsXml = string.Empty; }
-
-        public bool PerformZeroScan(float startNm, float endNm, float scanRate, bool movingIsFluorescence, float fixedNm, float gain, bool energyUnits)
-        {
-            return false;
-        }
-
-        public bool PerformSampleScan(float startNm, float endNm, float scanRate, bool movingIsFluorescence, float fixedNm, float gain, bool energyUnits)
-        {
-            return false;
-        }
-
-        public void GetSampleScanResults(out string resultsXml) { resultsXml = string.Empty; }
-
-        public bool GetScanData(out float[] waveLengths, out float[] spectrum)
-        {
-            waveLengths = null;
-            spectrum = null;
-            return false;
         }
         #endregion
     }
