@@ -244,7 +244,7 @@ namespace Talrelor.DALLENOR.Simulation
             {
                 if (i >= GainSteps.Length)
                     return false;
-                RunDetail = Number(GainSteps[i]);
+                RunDetail = "gain " + Number(GainSteps[i]);
                 double highest = 0;
                 for (int k = 0; k < 5; k++)
                     highest = Math.Max(highest, Measure(ExcitationWavelength, EmissionWavelength, GainSteps[i], false, t));
@@ -286,7 +286,7 @@ namespace Talrelor.DALLENOR.Simulation
                 int step = i / 4;
                 if (step >= GainSteps.Length)
                     return true;
-                RunDetail = Number(GainSteps[step]);
+                RunDetail = "gain " + Number(GainSteps[step]);
                 response[step] += Measure(ExcitationWavelength, EmissionWavelength, GainSteps[step], false, t) / 4;
                 if (step == 0)
                     reference += Reference(ExcitationWavelength) / 4;
@@ -295,7 +295,7 @@ namespace Talrelor.DALLENOR.Simulation
             r.Finish = delegate
             {
                 if (response[0] < 50)
-                    return Fail("Alarm_CalibrateFail_10");
+                    return FailRun("Alarm_CalibrateFail_10");
                 double[] x = new double[GainSteps.Length], y = new double[GainSteps.Length];
                 for (int i = 0; i < x.Length; i++)
                 {
@@ -344,7 +344,7 @@ namespace Talrelor.DALLENOR.Simulation
                         weighted += net[i] * em[i];
                     }
                 if (top < 20 * Gain)
-                    return Fail("Alarm_CalibrateFail_10");
+                    return FailRun("Alarm_CalibrateFail_10");
                 double error = weighted / sum - expected;
                 bool passed = Math.Abs(error) <= 2;
                 if (passed)
@@ -524,7 +524,7 @@ namespace Talrelor.DALLENOR.Simulation
         #endregion
 
         #region Helpers
-        string Fail(string alarm)
+        string FailRun(string alarm)
         {
             RunAlarm = alarm;
             return null;
