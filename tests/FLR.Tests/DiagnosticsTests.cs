@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Talrelor.DALLENOR;
+using Talrelor.DALLENOR.ConsoleHost;
 using Talrelor.DALLENOR.Remote;
 using Talrelor.DALLENOR.Simulation;
 using Xunit;
@@ -99,14 +100,14 @@ namespace FLR.Tests
             Assert.Equal("SystemStateIdle_1", detector.State);
         }
 
-        /// <summary>The log's last entry rendered as the console renders it.</summary>
+        /// <summary>The log as the console's log view shows it; its last entry is the function's.</summary>
         string LoggedText(string function)
         {
             XmlDocument entry = new XmlDocument();
             entry.LoadXml(File.ReadAllLines(logFile).Last());
             Assert.Equal(function, entry.DocumentElement.GetAttribute("Function"));
-            string text;
-            Assert.True(manager.XmlToText(entry.DocumentElement.InnerText, out text));
+            string text = DiagnosticLogForm.Render(logFile, new IFormManager[] { manager });
+            Assert.DoesNotContain("<", text);
             return text;
         }
 

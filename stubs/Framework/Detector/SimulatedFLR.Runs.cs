@@ -1,8 +1,9 @@
 // Stand-in for the FLR detector (a device), continued: the timed runs of its diagnostic functions.
 // A run holds state Running with its tFunction id for its run time, measuring the detector's simulated
 // light (lamp, wavelengths, gain, noise) as the time passes, then goes Idle with its results XML; a
-// run that finds nothing to measure ends in state Error with its tAlarmType id. A reset (or any state
-// but Running) ends a run without results. The run clock goes TimeScale run seconds a second.
+// run that finds nothing to measure ends in state Error with its alarm (SimulatedFLR.Live.cs). A reset
+// (or any state but Running, e.g. a fault) ends a run without results. The run clock goes TimeScale
+// run seconds a second.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -33,9 +34,6 @@ namespace Talrelor.DALLENOR.Simulation
         /// <summary>The tFunction id of the run under way or of the run that ended in error.</summary>
         public string RunFunction;
 
-        /// <summary>The tAlarmType id of the run that ended in error.</summary>
-        public string RunAlarm;
-
         /// <summary>What the run under way is doing (a wavelength, a gain), or null.</summary>
         public string RunDetail;
 
@@ -57,7 +55,7 @@ namespace Talrelor.DALLENOR.Simulation
             public int Count;
             /// <summary>Takes measurement (index, run time); false ends the run at once.</summary>
             public Func<int, double, bool> Measure;
-            /// <summary>The results XML, or null when the run failed (RunAlarm set).</summary>
+            /// <summary>The results XML, or null when the run failed (state Error with its alarm).</summary>
             public Func<string> Finish;
         }
 
@@ -102,7 +100,7 @@ namespace Talrelor.DALLENOR.Simulation
             }
         }
 
-        /// <summary>Ends the run under way without results and forgets a failed run's alarm.</summary>
+        /// <summary>Ends the run under way without results and forgets a failed run.</summary>
         void StopRun()
         {
             lock (sync)
@@ -111,7 +109,7 @@ namespace Talrelor.DALLENOR.Simulation
                     runTimer.Dispose();
                 runTimer = null;
                 run = null;
-                RunFunction = RunAlarm = RunDetail = null;
+                RunFunction = RunDetail = null;
                 scanWavelengths.Clear();
                 scanValues.Clear();
             }
@@ -144,9 +142,7 @@ namespace Talrelor.DALLENOR.Simulation
                 runTimer = null;
                 run = null;
                 RunDetail = null;
-                if (xml == null)
-                    State = "SystemStateError_5";
-                else
+                if (xml != null)
                 {
                     results[ended.Function] = xml;
                     RunFunction = null;
@@ -524,9 +520,10 @@ namespace Talrelor.DALLENOR.Simulation
         #endregion
 
         #region Helpers
+        /// <summary>Ends the run in error with its alarm (a tAlarmType id): no results.</summary>
         string FailRun(string alarm)
         {
-            RunAlarm = alarm;
+            Fail(alarm);
             return null;
         }
 

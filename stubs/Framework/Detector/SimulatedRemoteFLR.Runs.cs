@@ -1,22 +1,12 @@
 // Stand-in for the FLR detector's remote interface (IRemoteFLR), continued: the diagnostic functions
 // as the console's dialogs start them, each a timed run of the simulated detector
-// (SimulatedFLR.Runs.cs), and what the status tells of a run: its function, its text and the alarm of
-// a run that failed. A start returns false (nothing starts) unless the detector is idle.
+// (SimulatedFLR.Runs.cs), and what the status tells of a run: its function and its text (a failed
+// run's alarm is the detector's alarm). A start returns false (nothing starts) unless the detector is idle.
 
 namespace Talrelor.DALLENOR.Simulation
 {
     public partial class SimulatedRemoteFLR
     {
-        /// <summary>The tAlarmType text of the run that ended the detector in error, else empty.</summary>
-        public string Alarm
-        {
-            get
-            {
-                lock (detector.Sync)
-                    return detector.State == "SystemStateError_5" && detector.RunAlarm != null ? Text("tAlarmType", detector.RunAlarm) : string.Empty;
-            }
-        }
-
         /// <summary>The tFunction text of the run under way (or failed), else empty.</summary>
         public string Function
         {
