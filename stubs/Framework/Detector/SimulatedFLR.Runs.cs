@@ -217,7 +217,7 @@ namespace Talrelor.DALLENOR.Simulation
         double Measure(double ex, double em, double gain, bool sample, double runTime)
         {
             double light = Light(ex, em + WavelengthOffset, sample);
-            light *= 1 + 2e-6 * (Temperature - 25) * runTime;
+            light *= 1 + 1e-5 * (Temperature - 25) * runTime;
             double energy = gain * (light + 0.2 * Math.Sqrt(light) * Gauss()) + 2 * (noise.NextDouble() - 0.5);
             return Math.Min(energy, FullScale);
         }
@@ -325,23 +325,21 @@ namespace Talrelor.DALLENOR.Simulation
             };
             r.Finish = delegate
             {
-                // The line over a straight baseline through the two ends.
-                double top = 0, sum = 0, weighted = 0;
+                // The line over a straight baseline through the two ends; its centre from the
+                // parabola through the logarithms of the highest reading and those 3 nm either side.
+                int top = 6;
                 double[] net = new double[em.Length];
                 for (int i = 0; i < em.Length; i++)
                 {
                     net[i] = value[i] - (value[0] + (value[em.Length - 1] - value[0]) * i / (em.Length - 1));
-                    top = Math.Max(top, net[i]);
+                    if (i >= 6 && i < em.Length - 6 && net[i] > net[top])
+                        top = i;
                 }
-                for (int i = 0; i < em.Length; i++)
-                    if (net[i] > top / 2)
-                    {
-                        sum += net[i];
-                        weighted += net[i] * em[i];
-                    }
-                if (top < 20 * Gain)
+                if (net[top] < 20 * Gain || net[top - 6] <= 0 || net[top + 6] <= 0)
                     return FailRun("Alarm_CalibrateFail_10");
-                double error = weighted / sum - expected;
+                double below = Math.Log(net[top - 6]), at = Math.Log(net[top]), above = Math.Log(net[top + 6]);
+                double found = em[top] + 3.0 * (below - above) / (2 * (below - 2 * at + above));
+                double error = found - expected;
                 bool passed = Math.Abs(error) <= 2;
                 if (passed)
                     WavelengthOffset += error;
