@@ -259,7 +259,7 @@ namespace Talrelor.DALLENOR.Simulation
         }
         #endregion
 
-        #region Align mirrors (comes with the maintenance issue)
+        #region Align mirrors and diagnostics (runs come with the maintenance and diagnostics issues)
         public void AlignMirror(bool on)
         {
         }
