@@ -47,6 +47,7 @@ namespace Talrelor.DALLENOR.ConsoleHost
             ClientSize = new Size(1000, 700);
             AddMenuItem("&File", "E&xit", delegate { Close(); });
             // Menu entries of later jobs go here, e.g. AddMenuItem("&Tools", "Diagnostic log", ...).
+            AddMenuItem("&Tools", "Diagnostic log", delegate { new DiagnosticLogForm(Globals.Remote.RemoteSystem.GetContext().DiagnosticLogFile, PlugIns).Show(this); });
             new MethodParameters(this);
 
             Navigator.Dock = DockStyle.Top;

@@ -102,9 +102,8 @@ namespace FLR.Tests
             {
                 Assert.True(detector.AligningMirrors);
                 Assert.True(Until(() => Text(dialog, "gain") == "1" && Text(dialog, "reference") != ""));
-                double sample = Number(Text(dialog, "sample"));
-                Assert.InRange(sample, 5000, 5001);
-                Assert.InRange(Number(Text(dialog, "ratio")) * Number(Text(dialog, "reference")), 4990, 5011);
+                Assert.InRange(Number(Text(dialog, "sample")), 4900, 5100);
+                Assert.InRange(Number(Text(dialog, "ratio")) * Number(Text(dialog, "reference")), 4900, 5100);
 
                 Answer<ParameterForm>(form => { form.Setting = "10"; Raise((Control)form.AcceptButton, "OnClick"); });
                 Raise(dialog.Controls.Find("gain", true)[0], "OnClick");

@@ -10,8 +10,7 @@ namespace Talrelor.DALLENOR.Simulation
 {
     public partial class SimulatedFLR
     {
-        /// <summary>Full scale of the PMT converter, in emission units at gain 1.</summary>
-        public const double FullScale = 10000.0;
+        /// <summary>Counts of the PMT's converter over its full scale.</summary>
         const int Counts = 65536;
 
         /// <summary>A lamp as the detector records it: installed on a date, with a serial number and its hours.</summary>
@@ -111,14 +110,18 @@ namespace Talrelor.DALLENOR.Simulation
                 return channel == 0 ? ZeroOffset : ChannelZeroOffsets[channel - 1];
         }
 
-        /// <summary>Light of the reference beam at the reference photodiode (independent of gain), plus dark noise.</summary>
+        /// <summary>What the PMT reads of the sample beam (the flow cell) in alignment mode.</summary>
+        public double SampleSignal()
+        {
+            lock (sync)
+                return Measure(ExcitationWavelength, EmissionWavelength, Gain, false, 0);
+        }
+
+        /// <summary>What the reference photodiode reads of the lamp in alignment mode.</summary>
         public double ReferenceSignal()
         {
             lock (sync)
-            {
-                double light = LampOn ? 2000.0 * (1 + (ExcitationWavelength - 200) / 1000.0) : 0;
-                return light + noise.NextDouble();
-            }
+                return Reference(ExcitationWavelength);
         }
 
         /// <summary>Emission units of one converter count at the present gain.</summary>

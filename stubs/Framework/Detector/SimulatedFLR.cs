@@ -48,6 +48,7 @@ namespace Talrelor.DALLENOR.Simulation
                 DataMode = "DataSingle_3";
                 State = "SystemStateIdle_1";
                 ResetLive();
+                StopRun();
                 ResetMaintenance();
             }
         }

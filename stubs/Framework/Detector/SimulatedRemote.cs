@@ -3,10 +3,9 @@
 // (SimulatedFLR.Instance) that the instrument server's FLRCom drives too.
 // Connection.CreateRemoteSystem returns SimulatedRemote.Connect(consoleArgs); Globals.Remote keeps it.
 // Status, lamp, gain, wavelengths, data mode, auto-zero and reset follow the detector; the live
-// state the console shows (LED, alarm, lamp hours, leak detector) is in SimulatedRemoteFLR.Live.cs;
-// mirror alignment, the auto-zero offsets and the lamp record in SimulatedRemoteFLR.Maintenance.cs.
-// The timed diagnostic runs come with the diagnostics issue: until then no run starts (the
-// Perform/Start members return false) and no results exist.
+// state the console shows (LED, alarm, lamp hours, leak detector) is in SimulatedRemoteFLR.Live.cs,
+// the timed diagnostic runs (function, run times, results) in SimulatedRemoteFLR.Runs.cs, mirror
+// alignment, the auto-zero offsets and the lamp record in SimulatedRemoteFLR.Maintenance.cs.
 using System;
 using System.Globalization;
 using System.IO;
@@ -126,8 +125,8 @@ namespace Talrelor.DALLENOR.Simulation
                 root.AppendChild(doc.CreateElement("State")).InnerText = StatusState;
                 root.AppendChild(doc.CreateElement("Function")).InnerText = Function;
                 root.AppendChild(doc.CreateElement("FunctionTextID")).InnerText = FunctionText;
-                root.AppendChild(doc.CreateElement("RunTime")).InnerText = "0";
-                root.AppendChild(doc.CreateElement("TotalRunTime")).InnerText = "0";
+                root.AppendChild(doc.CreateElement("RunTime")).InnerText = SimulatedFLR.Number(detector.RunTime);
+                root.AppendChild(doc.CreateElement("TotalRunTime")).InnerText = SimulatedFLR.Number(detector.TotalRunTime);
                 root.AppendChild(doc.CreateElement("LedAlarm")).AppendChild(doc.CreateElement("Type")).InnerText = Alarm;
                 return doc.OuterXml;
             }
@@ -158,17 +157,6 @@ namespace Talrelor.DALLENOR.Simulation
         public string StatusState
         {
             get { lock (detector.Sync) return Text("tSystemState", detector.State); }
-        }
-
-        /// <summary>No function runs yet.</summary>
-        public string Function
-        {
-            get { return string.Empty; }
-        }
-
-        public string FunctionText
-        {
-            get { return string.Empty; }
         }
 
         public string Gain
@@ -203,7 +191,7 @@ namespace Talrelor.DALLENOR.Simulation
         }
         #endregion
 
-        #region Lamp (ignitions, history and lamp change are in SimulatedRemoteFLR.Maintenance.cs)
+        #region Lamp (ignitions and history are in SimulatedRemoteFLR.Maintenance.cs)
         public void SetLamp(bool on)
         {
             detector.SetLamp(on);
@@ -219,42 +207,6 @@ namespace Talrelor.DALLENOR.Simulation
         public void ResetInstrument()
         {
             detector.Reset();
-        }
-        #endregion
-
-        #region Align mirrors and diagnostics (runs come with the maintenance and diagnostics issues)
-        public bool AutoOptimizeGain() { return false; }
-        public void GetAutoOptimizeGainResults(out string resultsXml) { resultsXml = string.Empty; }
-        public bool CalibratePmt() { return false; }
-        public void GetPmtCalibrationResults(out string resultsXml) { resultsXml = string.Empty; }
-        public bool PerformCalibration() { return false; }
-        public void GetCalibrationResults(out string resultsXml) { resultsXml = string.Empty; }
-        public bool PerformNoiseTest() { return false; }
-        public void GetNoiseTestResults(out string resultsXml) { resultsXml = string.Empty; }
-        public bool PerformDriftTest() { return false; }
-        public void GetDriftTestResults(out string resultsXml) { resultsXml = string.Empty; }
-        public bool RamanNoiseTest() { return false; }
-        public void GetRamanNoiseTestResults(out string resultsXml) { resultsXml = string.Empty; }
-        public bool NormalizeUnits() { return false; }
-        public void GetNormalizeUnitsResults(out string resultsXml) { resultsXml = string.Empty; }
-
-        public bool PerformZeroScan(float startNm, float endNm, float scanRate, bool movingIsFluorescence, float fixedNm, float gain, bool energyUnits)
-        {
-            return false;
-        }
-
-        public bool PerformSampleScan(float startNm, float endNm, float scanRate, bool movingIsFluorescence, float fixedNm, float gain, bool energyUnits)
-        {
-            return false;
-        }
-
-        public void GetSampleScanResults(out string resultsXml) { resultsXml = string.Empty; }
-
-        public bool GetScanData(out float[] waveLengths, out float[] spectrum)
-        {
-            waveLengths = null;
-            spectrum = null;
-            return false;
         }
         #endregion
     }

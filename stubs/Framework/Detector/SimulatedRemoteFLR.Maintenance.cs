@@ -30,7 +30,7 @@ namespace Talrelor.DALLENOR.Simulation
                 return AlignReading(delegate
                 {
                     double reference = detector.ReferenceSignal();
-                    return reference > 0 ? detector.RawSignal() / reference : 0;
+                    return reference > 0 ? detector.SampleSignal() / reference : 0;
                 });
             }
         }
@@ -42,7 +42,7 @@ namespace Talrelor.DALLENOR.Simulation
 
         public string Sample
         {
-            get { return AlignReading(detector.RawSignal); }
+            get { return AlignReading(detector.SampleSignal); }
         }
 
         public string Reference
