@@ -941,7 +941,7 @@ namespace Talrelor.DALLENOR
             //Show context menu on Right-Click mouse up
             if (e.Button == MouseButtons.Right)
             {
-                popup.TrackPopup((Point)PointToScreen(new Point(e.X, e.Y)));
+                popup.TrackPopup(((Control)sender).PointToScreen(new Point(e.X, e.Y)));
             }
         }
 
