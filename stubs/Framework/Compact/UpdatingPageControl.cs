@@ -16,19 +16,12 @@ namespace Talrelor.DALLENOR.CompactUtilities
 
         readonly ManualResetEvent stop = new ManualResetEvent(false);
         Thread poller;
-        int updateInterval = 1000;
+        const int updateInterval = 1000;
 
         /// <summary>The instrument system the page shows.</summary>
         public static string SystemName
         {
             get { return "ACQ-FLR"; }
-        }
-
-        /// <summary>Milliseconds between two status polls.</summary>
-        public int UpdateInterval
-        {
-            get { return updateInterval; }
-            set { updateInterval = value; }
         }
 
         /// <summary>The last poll got the instrument's status.</summary>
