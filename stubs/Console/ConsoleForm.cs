@@ -145,18 +145,14 @@ namespace Talrelor.DALLENOR.ConsoleHost
             PlugIns.Add(plugIn);
         }
 
-        /// <summary>Runs Initialize(Assembly) of the assembly's classes marked [InitializeResources], then
-        /// makes its form manager.</summary>
+        /// <summary>Initializes the assembly's resources, then makes its form manager.</summary>
         static IFormManager LoadPlugIn(Assembly assembly)
         {
+            DallenorResources.InitializeAssembly(assembly);
             Type formManager = null;
             foreach (Type type in assembly.GetTypes())
-            {
-                if (type.IsDefined(typeof(InitializeResourcesAttribute), false))
-                    type.GetMethod("Initialize", new Type[] { typeof(Assembly) }).Invoke(null, new object[] { assembly });
-                else if (typeof(IFormManager).IsAssignableFrom(type) && !type.IsAbstract)
+                if (typeof(IFormManager).IsAssignableFrom(type) && !type.IsAbstract)
                     formManager = type;
-            }
             return (IFormManager)Activator.CreateInstance(formManager);
         }
 

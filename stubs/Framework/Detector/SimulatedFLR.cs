@@ -1,8 +1,10 @@
 // Stand-in for the FLR detector (a device): one simulated detector that the instrument server's
 // FLRCom and the console's remote interface both drive. Its status texts come from the FLR
-// enumeration file, so they match the texts the parts compare against.
+// enumeration file that RemoteFLR (004), the detector's remote side, registers when it starts here,
+// so they match the texts the parts compare against.
 using System;
 using System.Globalization;
+using System.Reflection;
 
 namespace Talrelor.DALLENOR.Simulation
 {
@@ -10,7 +12,7 @@ namespace Talrelor.DALLENOR.Simulation
     {
         public const string DetectorType = "ACQ-FLR";
         public const string IcsToken = "DallenorFLR";
-        public const string IcsFileName = "DallenorFLR-Resource-r100.xml";
+        public const string RemoteAssembly = "Talrelor.DALLENOR.RemoteFLR";
 
         /// <summary>The one detector of this machine.</summary>
         public static readonly SimulatedFLR Instance = new SimulatedFLR();
@@ -29,7 +31,7 @@ namespace Talrelor.DALLENOR.Simulation
 
         public SimulatedFLR()
         {
-            DallenorResources.AddICSResources(DetectorType, IcsToken, IcsFileName);
+            DallenorResources.InitializeAssembly(Assembly.Load(RemoteAssembly));
             Reset();
         }
 

@@ -29,6 +29,15 @@ namespace Talrelor.DALLENOR
             return rm.GetString(resourceName) ?? resourceName;
         }
 
+        /// <summary>Runs Initialize(Assembly) of the assembly's classes marked [InitializeResources], as a host
+        /// does when it loads the assembly.</summary>
+        public static void InitializeAssembly(Assembly assembly)
+        {
+            foreach (Type type in assembly.GetTypes())
+                if (type.IsDefined(typeof(InitializeResourcesAttribute), false))
+                    type.GetMethod("Initialize", new Type[] { typeof(Assembly) }).Invoke(null, new object[] { assembly });
+        }
+
         /// <summary>Registers a detector's enumeration file under its token, once.</summary>
         public static void AddICSResources(string detectorType, string icsToken, string icsFileName)
         {
