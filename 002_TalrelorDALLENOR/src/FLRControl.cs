@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using System.Xml;
 using Talrelor.DALLENOR.CompactUtilities;
+using Talrelor.DALLENOR.FLRWebReference;
 
 namespace Talrelor.DALLENOR
 {
@@ -11,6 +12,7 @@ namespace Talrelor.DALLENOR
         : UpdatingPageControl, ILamp
     {
         private bool _LampOn;
+        private FLRService InstrumentControl;
 
         #region Public Functions
         public FLRControl ()
@@ -19,6 +21,14 @@ namespace Talrelor.DALLENOR
             this.InitializeComponent();
             base.Initialize ();
         }
+
+        /// <summary>
+        /// A page that talks to the instrument through its interface's proxy.
+        /// </summary>
+        public FLRControl (FLRService instrumentControl) : this ()
+        {
+            InstrumentControl = instrumentControl;
+        }
         /// <summary>
         /// This method gets the page control defaults and applies them to the user controls
         /// </summary>
@@ -26,7 +36,7 @@ namespace Talrelor.DALLENOR
         {
             try
             {
-                string s = FLRInterface.InstrumentControl.GetPageControlDefaultsXml (SystemName, "FLRControl");
+                string s = InstrumentControl.GetPageControlDefaultsXml (SystemName, "FLRControl");
                 // Control updates must run on the UI thread. Invoke waits for the update to
                 // finish, so its exceptions still reach the catch below.
                 if (InvokeRequired)
@@ -49,7 +59,7 @@ namespace Talrelor.DALLENOR
 
         public override void instrumentSpecificUpdate (ref System.Xml.XmlNode xn)
         {
-            string s = FLRInterface.InstrumentControl.GetControlStatusXml (SystemName);
+            string s = InstrumentControl.GetControlStatusXml (SystemName);
             // A null status leaves the caller's node unchanged. Malformed XML makes LoadXml throw,
             // and this method does not catch it.
             if (s != null)
@@ -83,7 +93,7 @@ namespace Talrelor.DALLENOR
         /// Sends the lamp command to the instrument service. LampOn is not changed here.
         /// </summary>
         public void SetLamp (bool on) {
-            FLRInterface.InstrumentControl.LampOn (SystemName, on);
+            InstrumentControl.LampOn (SystemName, on);
         }
         #endregion // Public Methods
 

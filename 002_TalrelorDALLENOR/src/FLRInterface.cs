@@ -17,9 +17,9 @@ namespace Talrelor.DALLENOR
         BaseMenuItem mi_ToggleLamp;
         BaseMenuItem mi_AutoZero;
         /// <summary>
-        /// Static, so each new FLRInterface replaces the proxy that all instances share.
+        /// Each FLRInterface has its own proxy, and hands it to its page.
         /// </summary>
-        public static FLRService InstrumentControl;
+        public FLRService InstrumentControl;
 
 
 
@@ -38,7 +38,7 @@ namespace Talrelor.DALLENOR
             GenericInstrumentControl = InstrumentControl;
             ServiceIPAddress = ipaddress;
 
-            PageControlInstance = new FLRControl();
+            PageControlInstance = new FLRControl(InstrumentControl);
             MainMenuItem.MainControl = (BasePageControl) PageControlInstance;
             // The menu text comes from localized resources; the reset item below uses the shared
             // standard resources instead.

@@ -37,15 +37,17 @@ namespace Talrelor.DALLENOR
                     iRemoteFLR.AlignMirror(true);
 
                 // The thread is created after AlignMirror(true), so polling starts only once
-                // alignment mode has been requested. If InitializeComponent throws, the empty
-                // catch leaves realtimeThread null.
+                // alignment mode has been requested. If a step above throws, the catch logs it
+                // and leaves realtimeThread null.
                 realtimeThread = new RealtimeThread(this);
 
                 realtimeThread.RealTimeThreadEvent += new RealtimeThread.RealTimeThreadHandler(GetStatusThread);
                 realtimeThread.DisplayStatusDataEvent += new RealtimeThread.DisplayStatusDataHandler(DisplayStatusData);
             }
-            catch (Exception)
-            { }
+            catch (Exception exc)
+            {
+                TraceLog.WriteException(exc);
+            }
         }
 
         protected override void Dispose(bool disposing)
@@ -53,11 +55,13 @@ namespace Talrelor.DALLENOR
             try
             {
                 // Updates are stopped before the handlers are detached, so no status poll or
-                // display is started on a form that is being torn down. If realtimeThread is null,
-                // the exception is swallowed and base.Dispose is skipped.
-                realtimeThread.EnableUpdates = false;
-                realtimeThread.DisplayStatusDataEvent -= new RealtimeThread.DisplayStatusDataHandler(DisplayStatusData);
-                realtimeThread.RealTimeThreadEvent -= new RealtimeThread.RealTimeThreadHandler(GetStatusThread);
+                // display is started on a form that is being torn down.
+                if (realtimeThread != null)
+                {
+                    realtimeThread.EnableUpdates = false;
+                    realtimeThread.DisplayStatusDataEvent -= new RealtimeThread.DisplayStatusDataHandler(DisplayStatusData);
+                    realtimeThread.RealTimeThreadEvent -= new RealtimeThread.RealTimeThreadHandler(GetStatusThread);
+                }
 
                 if (disposing && (components != null))
                 {
@@ -317,8 +321,9 @@ namespace Talrelor.DALLENOR
         private void FLRAlignMirrors_Activated(object sender, System.EventArgs e)
         {
             // Polling runs only while the dialog is active. Deactivate turns it off and restores
-            // the help topic saved here.
-            realtimeThread.EnableUpdates = true;
+            // the help topic saved here. Without a thread (the constructor failed) nothing polls.
+            if (realtimeThread != null)
+                realtimeThread.EnableUpdates = true;
             // The current help ID is saved before this dialog's own topic replaces it.
             F1HelpFilter.GetHelpID(ref filename, ref keyword);
             F1HelpFilter.SetHelpID(this, string.Empty, @"Troubleshooting_and_Resolving_Problems/Service_Mode_Diagnostics.htm");
@@ -326,7 +331,8 @@ namespace Talrelor.DALLENOR
 
         private void FLRAlignMirrors_Deactivate(object sender, System.EventArgs e)
         {
-            realtimeThread.EnableUpdates = false;
+            if (realtimeThread != null)
+                realtimeThread.EnableUpdates = false;
             F1HelpFilter.SetPreviousHelpID(filename, keyword);
         }
         #endregion form events

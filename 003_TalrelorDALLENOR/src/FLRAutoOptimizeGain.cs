@@ -95,8 +95,9 @@ namespace Talrelor.DALLENOR
                 this.FunctionName = AUTO_OPTIMIZE_GAIN;
                 this.FunctionNameToLog = AUTO_OPTIMIZE_GAIN;
             }
-            catch (Exception)
+            catch (Exception exc)
             {
+                TraceLog.WriteException(exc);
             }
         }
 

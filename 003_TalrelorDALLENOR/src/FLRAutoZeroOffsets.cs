@@ -68,8 +68,7 @@ namespace Talrelor.DALLENOR
         /// </summary>
         public FLRAutoZeroOffsets(IRemoteFLR iRemote)
 		{
-			// Any exception is swallowed here, so a failure partway through leaves the thread
-			// handlers unhooked.
+			// A failure partway through is logged and leaves the thread handlers unhooked.
 			try 
 			{
 				InitializeComponent();
@@ -84,8 +83,9 @@ namespace Talrelor.DALLENOR
 				realtimeThread.RealTimeThreadEvent +=new RealtimeThread.RealTimeThreadHandler(GetStatusThread);
 				realtimeThread.DisplayStatusDataEvent +=new RealtimeThread.DisplayStatusDataHandler(DisplayStatusData);
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				TraceLog.WriteException(ex);
 			}
 
 		}
@@ -101,9 +101,12 @@ namespace Talrelor.DALLENOR
 			{
 				// Updates are stopped and both handlers are detached before the base dispose, so
 				// the realtime thread no longer calls into this form once its controls are gone.
-				realtimeThread.EnableUpdates = false;
-				realtimeThread.DisplayStatusDataEvent -= new RealtimeThread.DisplayStatusDataHandler(DisplayStatusData);
-				realtimeThread.RealTimeThreadEvent -= new RealtimeThread.RealTimeThreadHandler(GetStatusThread);
+				if (realtimeThread != null)
+				{
+					realtimeThread.EnableUpdates = false;
+					realtimeThread.DisplayStatusDataEvent -= new RealtimeThread.DisplayStatusDataHandler(DisplayStatusData);
+					realtimeThread.RealTimeThreadEvent -= new RealtimeThread.RealTimeThreadHandler(GetStatusThread);
+				}
 
 				if (disposing)
 				{
@@ -408,7 +411,8 @@ namespace Talrelor.DALLENOR
 		/// <param name="e"></param>
 		private void cancelButton_Click(object sender, System.EventArgs e)
         {
-			// Both the reset and cancel buttons reach this handler through their Click events.
+			// Only the reset button reaches this handler; Cancel closes the form through its
+			// DialogResult.
 			iRemoteFLR.CancelAutoZero();				
 		}
 		
@@ -420,8 +424,9 @@ namespace Talrelor.DALLENOR
 		private void FLRAutoZeroOffsets_Activated(object sender, System.EventArgs e)
 		{
 			// Offsets refresh only while this form is active; Deactivate turns the updates off
-			// again.
-			realtimeThread.EnableUpdates = true;
+			// again. Without a thread (the constructor failed) nothing refreshes.
+			if (realtimeThread != null)
+				realtimeThread.EnableUpdates = true;
 
 			// The current help page is saved here so that Deactivate can restore it. filename and
 			// keyword hold that saved page only between activation and deactivation.
@@ -437,7 +442,8 @@ namespace Talrelor.DALLENOR
 		/// <param name="e"></param>
 		private void FLRAutoZeroOffsets_Deactivate(object sender, System.EventArgs e)
 		{
-			realtimeThread.EnableUpdates = false;
+			if (realtimeThread != null)
+				realtimeThread.EnableUpdates = false;
 
 			// This restores the help page that was saved on activation.
 			F1HelpFilter.SetPreviousHelpID(filename, keyword);

@@ -85,8 +85,9 @@ namespace Talrelor.DALLENOR
 				// before any results are displayed.
 				heightHideResults = SystemInformation.CaptionHeight + this.ClientSize.Height;
             }
-            catch (Exception)
+            catch (Exception exc)
             {
+                TraceLog.WriteException(exc);
             }
 		}
 

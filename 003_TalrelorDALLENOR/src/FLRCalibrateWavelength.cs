@@ -97,8 +97,9 @@ namespace Talrelor.DALLENOR
                 // function name.
                 FunctionNameToLog = CALIBRATEWAVELENGTH;
             }
-            catch (Exception)
+            catch (Exception exc)
             {
+                TraceLog.WriteException(exc);
             }
 		}
 		

@@ -440,6 +440,7 @@ namespace Talrelor.DALLENOR
                 m_LogWriter.Diagnostic(CHANGELAMP, iRemoteFLR.Name, strTemp);
  
             }
+            flrSetLampSerialNumber.Dispose();
             // Runs whether or not the serial dialog returned OK. timer1 has a 1000 ms interval, so
             // the table is refreshed once, about a second after the dialog closes.
             timer1.Enabled = true;
@@ -608,6 +609,8 @@ namespace Talrelor.DALLENOR
                 doc.PrinterSettings = p.PrinterSettings;
                 doc.Print();
             }
+            p.Dispose();
+            doc.Dispose();
         }
     }
 }

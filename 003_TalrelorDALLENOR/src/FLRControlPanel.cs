@@ -985,6 +985,11 @@ namespace Talrelor.DALLENOR
 
         private void lampButton_Click(object sender, System.EventArgs e)
         {
+            // Not connected yet: there is no lamp to switch.
+            if (iRemoteFLR == null)
+            {
+                return;
+            }
             string theLampOn = Resources.GetICSEnumeration("tLampState", "LampOn_3");
             // Any lamp state other than on counts as off, so confirming always asks for the
             // opposite of the current state.

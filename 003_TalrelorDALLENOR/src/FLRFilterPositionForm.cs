@@ -32,8 +32,9 @@ namespace Talrelor.DALLENOR
 			{
 				InitializeComponent();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				TraceLog.WriteException(ex);
 			}
 		}
 

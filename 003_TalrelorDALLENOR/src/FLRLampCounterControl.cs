@@ -62,6 +62,7 @@ namespace Talrelor.DALLENOR
 				// toward zero; 1234.9 hours is sent as 1234.
 				if (form.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     iRemoteFLR.SetLampHoursThreshold((float)(int)form.Setting);
+				form.Dispose();
 			}
 			catch (Exception ex)
 			{

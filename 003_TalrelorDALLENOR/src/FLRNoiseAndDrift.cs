@@ -101,8 +101,8 @@ namespace Talrelor.DALLENOR
                 BottomControl = resultsPanel;
                 ResultsButton = resultsButton;
 
-                // Reads through iRemoteFLR, so a null interface throws here and the empty catch
-                // leaves the dialog with neither a function name nor a default selection.
+                // Reads through iRemoteFLR, so a null interface throws here and the catch logs it,
+                // leaving the dialog with neither a function name nor a default selection.
                 InstrIdentifier = iRemoteFLR.Name;
                 // default to NoiseTest
                 FunctionName = NOISETEST;
@@ -111,8 +111,9 @@ namespace Talrelor.DALLENOR
                 // same noise-test names again.
                 testSelectInput.SelectedIndex = 0; // default to NoiseTest
 			}
-            catch (Exception)
+            catch (Exception exc)
             {
+                TraceLog.WriteException(exc);
             }
         }
 

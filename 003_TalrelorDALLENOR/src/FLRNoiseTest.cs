@@ -84,15 +84,16 @@ namespace Talrelor.DALLENOR
 				ResultsButton = this.resultsButton;
 
 
-				// A failure here is swallowed silently, leaving the dialog with its controls built
-				// but no instrument identity or function name.
+				// A failure here is logged, leaving the dialog with its controls built but no
+				// instrument identity or function name.
 				InstrIdentifier = iRemoteFLR.Name;
 
 				FunctionName = NOISE_TEST;
 				FunctionNameToLog = NOISE_TEST;
 			}
-			catch (Exception)
+			catch (Exception exc)
 			{
+				TraceLog.WriteException(exc);
 			}
 
 		}

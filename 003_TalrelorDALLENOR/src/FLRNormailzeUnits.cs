@@ -70,7 +70,7 @@ namespace Talrelor.DALLENOR
 		{
 
 
-			// Construction errors are swallowed here, so a failed setup still yields a dialog,
+			// Construction errors are logged here, so a failed setup still yields a dialog,
 			// possibly without the base-class controls wired.
 			try
 			{
@@ -105,8 +105,9 @@ namespace Talrelor.DALLENOR
 				this.FunctionNameToLog = NORMALIZE_UNITS;
 
 			}
-			catch(Exception)
+			catch(Exception exc)
 			{
+				TraceLog.WriteException(exc);
 			}
 		}
 		/// <summary>

@@ -661,7 +661,7 @@ namespace Talrelor.DALLENOR
             this.startWavelen.HasError = false;
             this.startWavelen.InitializationType = Talrelor.DALLENOR.ConsoleTextBox.InitializationTypeEnum.Float;
             this.startWavelen.InvariantText = "375";
-            this.startWavelen.Maximum = 90F;
+            this.startWavelen.Maximum = 900F;
             this.startWavelen.Minimum = 200F;
             this.startWavelen.Name = "startWavelen";
             this.startWavelen.OffIsZero = false;

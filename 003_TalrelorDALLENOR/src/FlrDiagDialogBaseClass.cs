@@ -396,7 +396,8 @@ namespace Talrelor.DALLENOR
                         {
                             functionState.ConsoleFontStyle = Talrelor.DALLENOR.FontStyleType.SYSTEM_INIT;
                             functionState.Text = "";
-                            runtimeCounter.Value = 0;
+                            if (runtimeCounter != null)
+                                runtimeCounter.Value = 0;
                         }
                     }
                 }

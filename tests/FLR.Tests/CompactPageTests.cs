@@ -10,7 +10,7 @@ using Xunit;
 
 namespace FLR.Tests
 {
-    /// <summary>002's page and menu as the compact shell joins them (FLRInterface's proxy is static: one class, run in turn).</summary>
+    /// <summary>002's page and menu as the compact shell joins them, against the instrument server's one detector.</summary>
     [Collection("InstrumentServer")]
     public class CompactPageTests
     {
@@ -65,6 +65,8 @@ namespace FLR.Tests
             detector.SetLamp(true);
             detector.Gain = 5;
             FLRInterface flr = new FLRInterface(address);
+            // A second instrument's interface keeps to its own address.
+            new FLRInterface("127.0.0.1:1");
             using (ShellForm shell = Show(flr))
             {
                 Until(() => Page(flr, "crl_GainStatus").Text == "5");
@@ -76,7 +78,7 @@ namespace FLR.Tests
         public void WithoutServiceThePageReportsNoData()
         {
             FLRInterface flr = new FLRInterface("127.0.0.1:1");
-            Assert.Equal("http://127.0.0.1:1/ICSWebServices/ACQ-FLR.asmx", FLRInterface.InstrumentControl.Url);
+            Assert.Equal("http://127.0.0.1:1/ICSWebServices/ACQ-FLR.asmx", flr.InstrumentControl.Url);
             using (ShellForm shell = Show(flr))
             {
                 Control state = Page(flr, "crl_State");

@@ -221,6 +221,11 @@ namespace FLR.Tests
             Assert.False(lamp.Enabled || tool.Enabled);
             Assert.Equal("off", Lamp(lamp.Image));
             Assert.Equal("on", Lamp(tool.Image));
+
+            // A panel not yet connected to the detector asks nothing.
+            using (FLRControlPanel unconnected = new FLRControlPanel("ACQ-FLR"))
+                Raise(Find(unconnected, "lampButton"), "OnClick", EventArgs.Empty);
+            Assert.Empty(asked);
         }
 
         [Fact]

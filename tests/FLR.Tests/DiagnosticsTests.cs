@@ -200,6 +200,7 @@ namespace FLR.Tests
                 RunToResults(dialog, "startScanButton");
                 ListView peaks = (ListView)Find(dialog, "peakList");
                 Assert.Contains(peaks.Items.Cast<ListViewItem>(), p => Math.Abs(double.Parse(p.Text) - 450) < 5);
+                Assert.Equal("Energy", peaks.Columns[1].Text);
                 Assert.Contains("Peak 1", LoggedText("Sample Scan"));
 
                 File.Delete(logFile);

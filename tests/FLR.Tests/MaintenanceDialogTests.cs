@@ -1,6 +1,9 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using System.Windows.Forms;
 using Talrelor.DALLENOR;
@@ -114,6 +117,21 @@ namespace FLR.Tests
                 Assert.False(detector.AligningMirrors);
                 Assert.Equal(1, detector.Gain);
                 Assert.Equal("", remote.Ratio);
+            }
+
+            // A detector that can no longer be reached: the dialog still opens and activates.
+            using (Form lost = new FLRAlignMirrors((IRemoteFLR)new UnreachableDetector().GetTransparentProxy()))
+                Raise(lost, "OnActivated");
+        }
+
+        /// <summary>A detector whose every call fails, as one that is gone from the remoting channel.</summary>
+        class UnreachableDetector : RealProxy
+        {
+            public UnreachableDetector() : base(typeof(IRemoteFLR)) { }
+
+            public override IMessage Invoke(IMessage call)
+            {
+                return new ReturnMessage(new RemotingException("unreachable"), (IMethodCallMessage)call);
             }
         }
 
