@@ -188,6 +188,7 @@ namespace Talrelor.DALLENOR
 			this.cancelButton.Offline = false;
 			this.cancelButton.ToolTip = "";
 			this.cancelButton.UseVisualStyleBackColor = false;
+			this.cancelButton.Click += new System.EventHandler(this.cancelButton_Click);
 			// 
 			// channelLabelA
 			// 
@@ -411,8 +412,8 @@ namespace Talrelor.DALLENOR
 		/// <param name="e"></param>
 		private void cancelButton_Click(object sender, System.EventArgs e)
         {
-			// Only the reset button reaches this handler; Cancel closes the form through its
-			// DialogResult.
+			// Both the reset and cancel buttons reach this handler through their Click events;
+			// Cancel then closes the form through its DialogResult.
 			iRemoteFLR.CancelAutoZero();				
 		}
 		

@@ -1159,6 +1159,7 @@ namespace Talrelor.DALLENOR
                 ListViewItem item = new ListViewItem(items);
                 peakList.Items.Add(item);
             }
+            printFont.Dispose();
             // Printing is enabled only after results arrive. Start disables it again for each new
             // run.
             this.printButton.Enabled = true;

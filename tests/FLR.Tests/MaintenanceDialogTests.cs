@@ -136,7 +136,7 @@ namespace FLR.Tests
         }
 
         [Fact]
-        public void AutoZeroOffsetsShowsTheFourChannelsAndResetOffsetCancelsTheAutoZero()
+        public void AutoZeroOffsetsShowsTheFourChannelsAndResetOrCancelTakesBackTheAutoZero()
         {
             detector.DataMode = "DataQuad_6";
             detector.SetLamp(true);
@@ -148,12 +148,14 @@ namespace FLR.Tests
                 Assert.Equal(remote.AutoZeroOffsetChannelC, Text(dialog, "channelC"));
                 Assert.InRange(Number(Text(dialog, "channelB")), 5000, 5001);
 
-                Click(dialog, "cancelButton");
-                Assert.NotEqual(0, detector.ChannelZeroOffset(3));
                 Click(dialog, "resetOffsetButton");
                 for (int channel = 0; channel < 4; channel++)
                     Assert.Equal(0, detector.ChannelZeroOffset(channel));
                 Assert.True(Until(() => Text(dialog, "channelA") == "0" && Text(dialog, "channelD") == "0"));
+
+                remote.AutoZero();
+                Click(dialog, "cancelButton");
+                Assert.Equal(0, detector.ChannelZeroOffset(3));
             }
         }
 
