@@ -64,7 +64,7 @@ namespace Talrelor.DALLENOR
             // system that is not responding.
             mi_ResetInstrument.OfflineEnabled = true;
             mi_ResetInstrument.Text = StandardResources.GetString("MenuItem_ResetInstrument");
-            mi_ResetInstrument.Select += new BaseMenuItem.SelectEventHandler(mi_ResetInstrument_Click);
+            mi_ResetInstrument.Select += new BaseMenuItem.SelectEventHandler(mi_ResetInstrument_Select);
             MainMenuItem.MenuItems.Add(mi_ResetInstrument);
         }
 
@@ -92,7 +92,7 @@ namespace Talrelor.DALLENOR
             InstrumentControl.LampOn(UpdatingPageControl.SystemName, !lamp.LampOn);
         }
 
-        void mi_ResetInstrument_Click(object sender, EventArgs e)
+        void mi_ResetInstrument_Select(object sender, EventArgs e)
         {
             InstrumentControl.ResetInstrument(UpdatingPageControl.SystemName); 
         }

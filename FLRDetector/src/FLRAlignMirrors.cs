@@ -350,9 +350,7 @@ namespace Talrelor.DALLENOR
             {
                 if (iRemoteFLR != null)
                 {
-                    string statusXml = iRemoteFLR.StatusXml;
-
-                    statusObject = statusXml;
+                    statusObject = iRemoteFLR.StatusXml;
                 }
             }
             catch (Exception exc)

@@ -345,8 +345,8 @@ namespace Talrelor.DALLENOR
             this.Controls.Add(this.runtimeCounter);
             this.Controls.Add(this.functionState);
             this.Name = "FLRAutoOptimizeGain";
-            this.Deactivate += new System.EventHandler(this.NoiseTest_Deactivate);
-            this.Activated += new System.EventHandler(this.NoiseTest_Activated);
+            this.Deactivate += new System.EventHandler(this.FLRAutoOptimizeGain_Deactivate);
+            this.Activated += new System.EventHandler(this.FLRAutoOptimizeGain_Activated);
             ((System.ComponentModel.ISupportInitialize)(this.startStopButton)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.closeButton)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.functionState)).EndInit();
@@ -409,8 +409,7 @@ namespace Talrelor.DALLENOR
                 string time = GetTestResultTime(resultsRoot, i);
                 string gain = GetTestResultGain(resultsRoot, i);
 
-                ListViewItem item;
-                item = new ListViewItem(new string[] { time, gain });
+                ListViewItem item = new ListViewItem(new string[] { time, gain });
                 runResultsList.Items.Add(item);
             }
             // Print stays disabled from Start until a result set has been displayed. This keeps
@@ -512,13 +511,12 @@ namespace Talrelor.DALLENOR
 
         private void printButton_Click(object sender, EventArgs e)
         {
-            String s = XmlToText(xmlResult);
-            Print(s);
+            Print(XmlToText(xmlResult));
         }
 
         #endregion
 
-        private void NoiseTest_Activated(object sender, EventArgs e)
+        private void FLRAutoOptimizeGain_Activated(object sender, EventArgs e)
         {
             // Saves the help ID that was active before this dialog took focus. Deactivate restores
             // it, so this call must come before SetHelpID.
@@ -528,7 +526,7 @@ namespace Talrelor.DALLENOR
                 "Maintaining_the_FLR_detector/Optimizing_the_FLR_detector.htm");
         }
 
-        private void NoiseTest_Deactivate(object sender, EventArgs e)
+        private void FLRAutoOptimizeGain_Deactivate(object sender, EventArgs e)
         {
             F1HelpFilter.SetPreviousHelpID(filename, keyword);
         }

@@ -466,8 +466,7 @@ namespace Talrelor.DALLENOR
 			{
 				if(iRemoteFLR != null)
 				{
-					string tmpXml = iRemoteFLR.StatusXml;
-					statusObject = tmpXml; 
+					statusObject = iRemoteFLR.StatusXml;
 				}
 			}
 			catch(Exception e)

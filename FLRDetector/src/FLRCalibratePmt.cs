@@ -738,9 +738,9 @@ namespace Talrelor.DALLENOR
 		#endregion
 		private void printButton_Click(object sender, System.EventArgs e)
 		{
-			string screen = Resources.GetString("CalibratePmt_TestName");
+			string title = Resources.GetString("CalibratePmt_TestName");
 			string resultsText = XmlToText(xmlResult);
-			Print(screen, resultsText);
+			Print(title, resultsText);
 		}
 
         private void FLRCalibratePmt_Activated(object sender, EventArgs e)

@@ -425,19 +425,19 @@ namespace Talrelor.DALLENOR
                 DateTime dt = DateTime.Now;
                 // Date parts are passed as floats in month, day, year order, the order ChangeLamp
                 // takes them.
-                float month = (float)dt.Month;
-                float day = (float)dt.Day;
-                float year = (float)dt.Year;
+                float month = dt.Month;
+                float day = dt.Day;
+                float year = dt.Year;
                 iRemoteFLR.ChangeLamp(flrSetLampSerialNumber.SerialNumberString,
                                                            month, day, year);
                 //Create string for logging
-                string strTemp = Resources.GetString("ChangeLamp_Date") + dt.ToString() + "   " + 
+                string logMessage = Resources.GetString("ChangeLamp_Date") + dt.ToString() + "   " + 
                     Resources.GetString("ChangeLamp_SerialNumberPrompt") + flrSetLampSerialNumber.SerialNumberString;
 
                 // The log context comes from Globals.s_IRemote, not from iRemoteFLR. Only the
                 // instrument name comes from iRemoteFLR.
-                LogWriter m_LogWriter = new LogWriter(Globals.s_IRemote.RemoteSystem.GetContext());
-                m_LogWriter.Diagnostic(CHANGELAMP, iRemoteFLR.Name, strTemp);
+                LogWriter logWriter = new LogWriter(Globals.s_IRemote.RemoteSystem.GetContext());
+                logWriter.Diagnostic(CHANGELAMP, iRemoteFLR.Name, logMessage);
  
             }
             flrSetLampSerialNumber.Dispose();
@@ -593,23 +593,22 @@ namespace Talrelor.DALLENOR
                         builder.AppendFormat(Resources.GetString("ChangeLamp_Hours"), lvi.SubItems[2].Text);
                     }
                     builder.Append("\r\n");
-                    string s = builder.ToString();
-                    doc.AddText(s, font);
+                    doc.AddText(builder.ToString(), font);
                 }
             }
 
-            PrintDialog p = new PrintDialog();
-            p.Document = doc;
+            PrintDialog printDialog = new PrintDialog();
+            printDialog.Document = doc;
 
-            DialogResult result = p.ShowDialog();
+            DialogResult result = printDialog.ShowDialog();
             if (result == DialogResult.OK)
             {
                 // Copies the printer and options chosen in the dialog onto the document before
                 // printing. If the user cancels, nothing is printed.
-                doc.PrinterSettings = p.PrinterSettings;
+                doc.PrinterSettings = printDialog.PrinterSettings;
                 doc.Print();
             }
-            p.Dispose();
+            printDialog.Dispose();
             doc.Dispose();
         }
     }

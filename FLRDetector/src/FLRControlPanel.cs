@@ -413,8 +413,8 @@ namespace Talrelor.DALLENOR
                 Bitmap LEDBitmap = (Bitmap)this.pictureBox1.Image;
                 // The pixel at (1,1) is taken as the border colour. Every pixel of that colour
                 // becomes transparent, not just the border, and the image must be at least 2x2.
-                Color trans1 = LEDBitmap.GetPixel(1, 1);
-                LEDBitmap.MakeTransparent(trans1);
+                Color borderColor = LEDBitmap.GetPixel(1, 1);
+                LEDBitmap.MakeTransparent(borderColor);
                 this.pictureBox1.Image = LEDBitmap;
 
                 // Set the status LED's mask region
@@ -430,7 +430,7 @@ namespace Talrelor.DALLENOR
                 // The thread raises RealTimeThreadEvent to fetch status and DisplayStatusDataEvent
                 // to show it. Both handlers log their own exceptions instead of letting them reach
                 // the thread.
-                realtimeThread = new RealtimeThread(this as System.Windows.Forms.Control);
+                realtimeThread = new RealtimeThread(this);
                 realtimeThread.DisplayStatusDataEvent += new RealtimeThread.DisplayStatusDataHandler(realtimeThread_DisplayStatusDataEvent);
                 realtimeThread.RealTimeThreadEvent += new RealtimeThread.RealTimeThreadHandler(realtimeThread_RealTimeThreadEvent);
             }

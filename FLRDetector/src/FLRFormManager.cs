@@ -243,12 +243,7 @@ namespace Talrelor.DALLENOR
             TreeNode interactiveNode = new TreeNode(interactiveString);
             interactiveNode.Name = interactiveString;
 
-            TreeNode[] tNodeChild;
-            TreeNode[] tNodeChild1 = new TreeNode[1];
-            tNodeChild1[0] = interactiveNode;
-            tNodeChild = tNodeChild1;
-
-            TreeNode tNodeParent = new TreeNode(TopFormNodeName, tNodeChild);
+            TreeNode tNodeParent = new TreeNode(TopFormNodeName, new TreeNode[] { interactiveNode });
 
             // The nodes are created with localized text for display, then their Name keys are
             // reset to English so they match the keys registered in RegisterCallbacks.
@@ -487,7 +482,7 @@ namespace Talrelor.DALLENOR
             if (dr == DialogResult.Yes)
             {
                 // Sends the opposite of the state read before the prompt.
-                this.iRemoteFLR.SetLamp(lampStateWasOn ? false : true);
+                this.iRemoteFLR.SetLamp(!lampStateWasOn);
             }
         }
 

@@ -58,10 +58,10 @@ namespace Talrelor.DALLENOR
 				form.Minimum = 0;
 				form.Maximum = 50000;
 
-				// On OK the setting is cast to int before float, so any fractional part is dropped
+				// On OK the setting is cast to int, so any fractional part is dropped
 				// toward zero; 1234.9 hours is sent as 1234.
 				if (form.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                    iRemoteFLR.SetLampHoursThreshold((float)(int)form.Setting);
+                    iRemoteFLR.SetLampHoursThreshold((int)form.Setting);
 				form.Dispose();
 			}
 			catch (Exception ex)

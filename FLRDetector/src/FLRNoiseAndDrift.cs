@@ -176,12 +176,12 @@ namespace Talrelor.DALLENOR
         protected override Queue GetStatusAndData()
         {
             // The status XML is the only entry in the queue.
-            Queue arg = new Queue();
+            Queue queue = new Queue();
 
             // status of instrument
-            arg.Enqueue(iRemoteFLR.StatusXml);
+            queue.Enqueue(iRemoteFLR.StatusXml);
 
-            return arg;
+            return queue;
         }
 
         /// <summary>

@@ -599,9 +599,9 @@ namespace Talrelor.DALLENOR
 
 				//Build Output
 				text.AppendFormat(Talrelor.DALLENOR.Resources.GetString("NormailzeUnits_Title"), NORMALIZE_UNITS);
-				text.AppendFormat(Talrelor.DALLENOR.Resources.GetString("NormailzeUnits_RamanWavelength"),(string)rootNode["RamanWavelength"].InnerText);
-				text.AppendFormat(Talrelor.DALLENOR.Resources.GetString("NormailzeUnits_RamanCounts"),(string)rootNode["RamanCounts"].InnerText);
-				text.AppendFormat(Talrelor.DALLENOR.Resources.GetString("NormailzeUnits_RamanGain"),(string)rootNode["RamanGain"].InnerText);
+				text.AppendFormat(Talrelor.DALLENOR.Resources.GetString("NormailzeUnits_RamanWavelength"),rootNode["RamanWavelength"].InnerText);
+				text.AppendFormat(Talrelor.DALLENOR.Resources.GetString("NormailzeUnits_RamanCounts"),rootNode["RamanCounts"].InnerText);
+				text.AppendFormat(Talrelor.DALLENOR.Resources.GetString("NormailzeUnits_RamanGain"),rootNode["RamanGain"].InnerText);
 
 				return text.ToString();
 			}

@@ -1023,7 +1023,7 @@ namespace Talrelor.DALLENOR
         {
             // Reads every setting as invariant-culture text, so a decimal comma in a field makes
             // Convert.ToSingle throw instead of returning a value.
-            bool sattus = true;
+            bool status = true;
 
             this.printButton.Enabled = false;
 
@@ -1083,7 +1083,7 @@ namespace Talrelor.DALLENOR
 
             if (zeroScanRadio.Checked)
             {
-                sattus = iRemoteFLR.PerformZeroScan(
+                status = iRemoteFLR.PerformZeroScan(
                     startNm,
                     endNm,
                     scnRate,
@@ -1094,7 +1094,7 @@ namespace Talrelor.DALLENOR
             }
             else
             {
-                sattus = iRemoteFLR.PerformSampleScan(
+                status = iRemoteFLR.PerformSampleScan(
                     startNm,
                     endNm,
                     scnRate, 
@@ -1103,7 +1103,7 @@ namespace Talrelor.DALLENOR
                     gainSet,
                     energyUnits);
             }
-            return sattus;
+            return status;
         }
         /// <summary>
         /// Reset the instrument
@@ -1301,18 +1301,15 @@ namespace Talrelor.DALLENOR
 
             DallenorPrintDocument printDoc = new DallenorPrintDocument(scanType);
 
-            string head = this.GetPrintHeader();
-            printDoc.AddText(head);
+            printDoc.AddText(this.GetPrintHeader());
 
-            System.Text.StringBuilder sb2 = new System.Text.StringBuilder();
-            sb2.AppendFormat(Resources.GetString("ScanWavelengths_Title"), scanType);
-            sb2.AppendFormat(Resources.GetString("ScanWavelengths_Range"), startNm, endNm, scnRate);
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            sb.AppendFormat(Resources.GetString("ScanWavelengths_Title"), scanType);
+            sb.AppendFormat(Resources.GetString("ScanWavelengths_Range"), startNm, endNm, scnRate);
 
-            printDoc.AddText(sb2.ToString());
+            printDoc.AddText(sb.ToString());
             // Reparses the stored results. If no run has finished, xmlResult is still null.
-            string inString = XmlResults(this.xmlResult);
-
-            printDoc.AddText(inString);
+            printDoc.AddText(XmlResults(this.xmlResult));
 
             printDoc.AddText("\r\n");
 
@@ -1326,15 +1323,15 @@ namespace Talrelor.DALLENOR
             // orientation.
             printDoc.DefaultPageSettings.Landscape = true;
 
-            System.Windows.Forms.PrintDialog printDialog1 = new System.Windows.Forms.PrintDialog();
-            printDialog1.Document = printDoc;
+            System.Windows.Forms.PrintDialog printDialog = new System.Windows.Forms.PrintDialog();
+            printDialog.Document = printDoc;
 
-            System.Windows.Forms.DialogResult result = printDialog1.ShowDialog();
+            System.Windows.Forms.DialogResult result = printDialog.ShowDialog();
             if (result == System.Windows.Forms.DialogResult.OK)
             {
                 // The printer chosen in the dialog is applied before printing. Cancel prints
                 // nothing.
-                printDoc.PrinterSettings = printDialog1.PrinterSettings;
+                printDoc.PrinterSettings = printDialog.PrinterSettings;
                 printDoc.Print();
             }
         }
@@ -1389,8 +1386,8 @@ namespace Talrelor.DALLENOR
         {
             bool dataChanged = false;
 
-            float upper = 0;
-            float lower = 0;
+            float lowLimit = 0;
+            float highLimit = 0;
 
             // The fixed wavelength's own limits change with the grating choice. This keeps at
             // least 10 nm of scan range inside 200 to 900 nm on the allowed side.
@@ -1399,29 +1396,27 @@ namespace Talrelor.DALLENOR
                 this.fixedWavelen.Minimum = 200;
                 this.fixedWavelen.Maximum = 890;
 
-                // Here "upper" is the lowest allowed start and "lower" the highest allowed end, so
-                // the names read the reverse of their values.
-                upper = this.fixedWavelen.Value + 10;
-                lower = 900;
+                lowLimit = this.fixedWavelen.Value + 10;
+                highLimit = 900;
             }
             else
             {
                 this.fixedWavelen.Minimum = 210;
                 this.fixedWavelen.Maximum = 900;
 
-                upper = 200;
-                lower = this.fixedWavelen.Value - 10;
+                lowLimit = 200;
+                highLimit = this.fixedWavelen.Value - 10;
             }
 
             // An out-of-range start is moved to the low limit and an out-of-range end to the high
             // limit, so after a correction the scan covers the whole allowed range.
-            if (startWavelen.Value < upper || startWavelen.Value > lower)
+            if (startWavelen.Value < lowLimit || startWavelen.Value > highLimit)
             {
-                startWavelen.Value = upper;
+                startWavelen.Value = lowLimit;
 
                 System.Text.StringBuilder message = new System.Text.StringBuilder();
 
-                message.AppendFormat(Resources.GetString("ScanWavelenghts_StartWavelengthRange_Error"), upper, lower);
+                message.AppendFormat(Resources.GetString("ScanWavelenghts_StartWavelengthRange_Error"), lowLimit, highLimit);
 
                 DallenorMessageBox.Show(3, message.ToString(), Resources.GetString("ScanWavelenghts_Error_Caption"),
                     MessageBoxButtons.OK, DallenorMessageBox.MessageType.Modal);
@@ -1430,24 +1425,24 @@ namespace Talrelor.DALLENOR
             }
             // The limits are set after the value check, so the check above compares against the
             // new range rather than the old bounds.
-            this.startWavelen.Minimum = upper;
-            this.startWavelen.Maximum = lower;
+            this.startWavelen.Minimum = lowLimit;
+            this.startWavelen.Maximum = highLimit;
 
-            if (endWavelen.Value < upper || endWavelen.Value > lower)
+            if (endWavelen.Value < lowLimit || endWavelen.Value > highLimit)
             {
-                endWavelen.Value = lower;
+                endWavelen.Value = highLimit;
 
                 System.Text.StringBuilder message = new System.Text.StringBuilder();
 
-                message.AppendFormat(Resources.GetString("ScanWavelenghts_EndWavelengthRange_Error"), upper, lower);
+                message.AppendFormat(Resources.GetString("ScanWavelenghts_EndWavelengthRange_Error"), lowLimit, highLimit);
 
                 DallenorMessageBox.Show(3, message.ToString(), Resources.GetString("ScanWavelenghts_Error_Caption"),
                     MessageBoxButtons.OK, DallenorMessageBox.MessageType.Modal);
 
                 dataChanged = true;
             }
-            this.endWavelen.Minimum = upper;
-            this.endWavelen.Maximum = lower;
+            this.endWavelen.Minimum = lowLimit;
+            this.endWavelen.Maximum = highLimit;
 
             return dataChanged;
         }

@@ -163,8 +163,7 @@ namespace Talrelor.DALLENOR
 
             if (Globals.s_IRemote != null)
             {
-                Queue queue = GetStatusAndData();
-                statusObject = queue;
+                statusObject = GetStatusAndData();
             }
         }
 
@@ -301,10 +300,10 @@ namespace Talrelor.DALLENOR
                                     // either way.
                                     if (xmlResults)
                                     {       // Results in Xml
-                                        XmlDocument XmlResults = new XmlDocument();
-                                        XmlResults.XmlResolver = null;
-                                        XmlResults.LoadXml(strResults);
-                                        XmlNode resultsRoot = XmlResults.DocumentElement;
+                                        XmlDocument resultsDocument = new XmlDocument();
+                                        resultsDocument.XmlResolver = null;
+                                        resultsDocument.LoadXml(strResults);
+                                        XmlNode resultsRoot = resultsDocument.DocumentElement;
                                         DisplayResults(resultsRoot);
                                     }
                                     string strResultsLog = String.Empty;
@@ -596,8 +595,7 @@ namespace Talrelor.DALLENOR
         {
             // Only return false when something unexpected has lead to no action in
             // derived class (i.e. instrument not idle)
-            bool retVal = false;
-            return retVal;
+            return false;
         }
 
         protected virtual void OnDiagStarted()
